@@ -1,0 +1,11 @@
+using CalsaLio.Windows;
+
+namespace CalsaLio.Feedback.API
+{
+    /// <summary>
+    /// View marker that lets the feedback close button take its own mediators.
+    /// </summary>
+    public class CloseFeedbackWindowButton : CloseWindowButton
+    {
+    }
+}

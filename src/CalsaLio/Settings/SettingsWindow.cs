@@ -1,0 +1,9 @@
+using CalsaLio.Windows;
+
+namespace CalsaLio.Settings
+{
+    /// <summary>
+    /// Settings window view.
+    /// </summary>
+    public class SettingsWindow : Window { }
+}

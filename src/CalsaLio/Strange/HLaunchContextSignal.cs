@@ -1,0 +1,7 @@
+namespace CalsaLio.Strange
+{
+	/// <summary>
+	/// Fired after the context launches.
+	/// </summary>
+	public class HLaunchContextSignal : HSignal { }
+}

@@ -27,6 +27,7 @@ namespace UnityEngine
         public static GameObject MakePrefab(string path, GameObject root)
         {
             Scene.MakeAsset(root);
+            root.SetActive(true);
             Resources.Register(path, root);
             return root;
         }

@@ -2,6 +2,7 @@
 // attributes the game's files use, with Unity's truthiness, Instantiate and Destroy rules.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -72,16 +73,10 @@ namespace UnityEngine
             if (gameObject) gameObject.transform.root.gameObject.keptOnLoad = true;
         }
 
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            foreach (var gameObject in Scene.Snapshot())
-            {
-                if (!gameObject.activeInHierarchy) continue;
-                var component = gameObject.GetComponent(typeof(T)) as T;
-                if (component) return component;
-            }
-            return null;
-        }
+        public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
+
+        public static T[] FindObjectsOfType<T>() where T : Object =>
+            Scene.Snapshot().Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<T>()).ToArray();
     }
 
     public class ScriptableObject : Object

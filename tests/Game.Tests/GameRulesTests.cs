@@ -71,7 +71,7 @@ namespace Game.Tests
             var holder = new GameObject("Audio");
             holder.SetActive(false);
             var manager = holder.AddComponent<AudioManager>();
-            Fields.Set(manager, "_sounds", new[]
+            Play.Serialized.Set(manager, "_sounds", new[]
             {
                 new AudioManager.SoundSetting { Sound = AudioManager.Sound.Jump, Clips = clips, IsRandom = true },
                 new AudioManager.SoundSetting { Sound = AudioManager.Sound.Combo, Clips = clips, IsRandom = false },

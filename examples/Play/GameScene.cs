@@ -1,0 +1,223 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using H.Games.Template.Tutorial;
+using UnityEngine;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+
+namespace Play
+{
+    /// <summary>
+    /// The host's part: the scene and prefabs that the Unity editor would hold, built in code with
+    /// only the components and children that the game's code looks up. Art and sounds are blank.
+    /// </summary>
+    public static class GameScene
+    {
+        private static bool assetsMade;
+
+        /// <summary>Makes the prefabs once and builds the scene; loading a scene builds it again.</summary>
+        public static void Load()
+        {
+            if (!assetsMade)
+            {
+                MakeAssets();
+                assetsMade = true;
+            }
+            EngineHost.SetSceneBuilder(Build);
+            Build();
+        }
+
+        private static void MakeAssets()
+        {
+            EngineHost.RegisterResource("Art/Planet", BlankSprite(128, 128));
+            EngineHost.RegisterResource("Art/Background", BlankSprite(1080, 1920));
+            foreach (var effect in new[] { "Reach", "Death", "Reborn", "ShieldBreak", "EnemyDeath" })
+            {
+                var root = Node(effect);
+                root.AddComponent<ParticleSystem>();
+                EngineHost.MakePrefab("Effects/" + effect, root);
+            }
+            SlotPrefab("Prefabs/Planet");
+            SlotPrefab("Prefabs/Checkpoint");
+            EnemyPrefab("Prefabs/EnemySmall", Sizes.Ref.EnemySmallRadius, "Enemy");
+            EnemyPrefab("Prefabs/EnemyBig", Sizes.Ref.EnemyBigRadius, "Enemy");
+            EnemyPrefab("Prefabs/Shield", Sizes.Ref.EnemySmallRadius, "Shield");
+            foreach (var text in new[] { "UI/Popup", "UI/GalaxyLabel" })
+            {
+                var root = Node(text.Substring(3), null, true);
+                root.AddComponent<Text>();
+                EngineHost.MakePrefab(text, root);
+            }
+        }
+
+        private static void SlotPrefab(string path)
+        {
+            var root = Node("Planet");
+            Trigger(root, Sizes.Ref.PlanetRadius);
+            Node("Sprite", root).AddComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Art/Planet");
+            Node("Glow", root).AddComponent<ParticleSystem>();
+            Serialized.Set(root.AddComponent<Slot>(), "_reachEffectPrefab", Resources.Load<ParticleSystem>("Effects/Reach"));
+            EngineHost.MakePrefab(path, root);
+        }
+
+        private static void EnemyPrefab(string path, float radius, string tag)
+        {
+            var root = Node(tag);
+            root.tag = tag;
+            Trigger(root, radius);
+            Node("Sprite", root).AddComponent<SpriteRenderer>();
+            Node("Trail", root).AddComponent<ParticleSystem>();
+            root.AddComponent<ScalingBehaviour>();
+            var enemy = root.AddComponent<Enemy>();
+            Serialized.Set(enemy, "_deathEffect", Resources.Load<ParticleSystem>("Effects/EnemyDeath"));
+            Serialized.Set(enemy, "_destroyScaleDownDuration", 0.3f);
+            EngineHost.MakePrefab(path, root);
+        }
+
+        /// <summary>The scene: the map before the player, so the player hears a touch before the game does.</summary>
+        public static void Build()
+        {
+            var map = Node("Map");
+            Serialized.Set(map.AddComponent<MapController>(), "_normalSlotPrefab", Resources.Load<Slot>("Prefabs/Planet"));
+            Serialized.Set(map.GetComponent<MapController>(), "_checkpointSlotPrefab", Resources.Load<Slot>("Prefabs/Checkpoint"));
+            map.SetActive(true);
+
+            BuildPlayer();
+
+            var game = Node("Game");
+            game.AddComponent<InputManager>();
+            game.AddComponent<GameController>();
+            game.AddComponent<Effects>();
+            game.SetActive(true);
+
+            BuildCamera();
+            BuildAudio();
+            BuildCanvas();
+        }
+
+        private static void BuildPlayer()
+        {
+            var root = Node("Player");
+            root.tag = "Player";
+            root.AddComponent<Rigidbody2D>().isKinematic = true;
+            Trigger(root, Sizes.Ref.PlayerRadius);
+            var close = Node("CloseDetector", root);
+            close.AddComponent<Rigidbody2D>().isKinematic = true;
+            var closeDetector = Trigger(close, Sizes.Ref.PlayerRadius * 3);
+            var look = Node("Look", root);
+            look.AddComponent<SpriteRenderer>();
+            Serialized.Set(look.AddComponent<ColorChanger>(), "_to", new Color(1f, 0.6f, 0.1f));
+            var trail = Node("Trail", root);
+            trail.AddComponent<RotateParticlesFacingTarget>();
+            var player = root.AddComponent<Player>();
+            Serialized.Set(player, "_comboTailParticle", Node("ComboTail", trail).AddComponent<ParticleSystem>());
+            Serialized.Set(player, "_shieldParticle", Node("Shield", root).AddComponent<ParticleSystem>());
+            Serialized.Set(player, "_closeDetector", closeDetector);
+            Serialized.Set(player, "_rebornEffect", Resources.Load<ParticleSystem>("Effects/Reborn"));
+            Serialized.Set(player, "_deathEffect", Resources.Load<ParticleSystem>("Effects/Death"));
+            Serialized.Set(player, "_shieldBreakEffect", Resources.Load<ParticleSystem>("Effects/ShieldBreak"));
+            root.SetActive(true);
+        }
+
+        private static void BuildCamera()
+        {
+            var root = Node("Camera");
+            Node("Background", root).AddComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Art/Background");
+            var stars = Node("Stars", Node("StarFields", root)).AddComponent<ParticleSystem>();
+            var shape = stars.shape;
+            shape.scale = new Vector3(11, 20, 1);
+            var controller = root.AddComponent<CameraController>();
+            Serialized.Set(controller, "offset", new Vector3(0, 2, -10));
+            Serialized.Set(controller, "_lerpMultiplier", 3f);
+            root.SetActive(true);
+        }
+
+        private static void BuildAudio()
+        {
+            var root = Node("Audio");
+            var manager = root.AddComponent<AudioManager>();
+            Serialized.Set(manager, "_music", Clip("music", 60f));
+            Serialized.Set(manager, "_musicVolume", 0.8f);
+            Serialized.Set(manager, "_sounds", new[]
+            {
+                Sound(AudioManager.Sound.Jump, 3), Sound(AudioManager.Sound.Death, 1), Sound(AudioManager.Sound.Rebirth, 1),
+                Sound(AudioManager.Sound.Planet, 2), Sound(AudioManager.Sound.Checkpoint, 1), Sound(AudioManager.Sound.Close, 1),
+                Sound(AudioManager.Sound.Combo, 4), Sound(AudioManager.Sound.ComboLoop, 1), Sound(AudioManager.Sound.ShieldOn, 1),
+                Sound(AudioManager.Sound.ShieldOff, 1),
+            });
+            root.SetActive(true);
+        }
+
+        private static AudioManager.SoundSetting Sound(AudioManager.Sound sound, int clips) => new AudioManager.SoundSetting
+        {
+            Sound = sound,
+            Clips = Enumerable.Range(1, clips).Select(i => Clip(sound.ToString().ToLowerInvariant() + i, 0.4f)).ToArray(),
+        };
+
+        private static void BuildCanvas()
+        {
+            var canvas = Node("Canvas", null, true);
+
+            var combo = Node("ComboUI", canvas, true);
+            var scaled = Node("Scaled", combo, true);
+            var comboUI = combo.AddComponent<ComboUI>();
+            Serialized.Set(comboUI, "_progresImage", Node("Decay", scaled, true).AddComponent<Image>());
+            Node("Count", scaled, true).AddComponent<Text>();
+            Serialized.Set(comboUI, "_transformToScale", scaled.transform);
+            Serialized.Set(comboUI, "_animationCurve", new AnimationCurve(new Keyframe(0, 1.5f), new Keyframe(0.3f, 1f)));
+
+            Serialized.Set(Node("Popups", canvas, true).AddComponent<Popups>(), "_popupPrefab", Resources.Load<Text>("UI/Popup"));
+            Serialized.Set(Node("SlotLabels", canvas, true).AddComponent<SlotLabels>(), "_labelPrefab", Resources.Load<Text>("UI/GalaxyLabel"));
+
+            var hint = Node("TapHint", canvas, true);
+            var tutorial = hint.AddComponent<TutorialBehaviour>();
+            hint.GetComponent<Animation>().clip = new AnimationClip("TapHint", 1f, WrapMode.Loop);
+            var hand = Node("Hand", hint, true).AddComponent<Image>();
+            var label = Node("Label", hint, true).AddComponent<Text>();
+            label.text = "Tap to jump";
+            Serialized.Set(tutorial, "tutorialComponents", new List<MaskableGraphic> { hand, label });
+            GameController.Ref.GameStarted += tutorial.Hide;
+
+            canvas.SetActive(true);
+        }
+
+        /// <summary>One line of the game's state, for the host's state command.</summary>
+        public static string Describe()
+        {
+            var game = GameController.Ref;
+            var player = Player.Ref;
+            var slot = MapController.Ref.CurrentSlot;
+            var popups = Object.FindObjectOfType<Popups>().GetComponentsInChildren<Text>().Select(t => t.text);
+            var sounds = GameObject.Find("Audio sources")?.GetComponents<AudioSource>()
+                .Where(s => s.isPlaying && !s.loop).Select(s => s.clip.name) ?? new string[0];
+            return $"score {game.Score} | galaxy {slot.GalaxyNumber} planet {slot.PlanetIndex} | combo x{player.ComboCount} | " +
+                   $"shield {player.ShieldCount} | started {YesNo(game.IsGameStarted)} paused {YesNo(game.IsPaused)} lost {YesNo(game.IsLost)} | " +
+                   $"popups [{string.Join(", ", popups)}] | sounds [{string.Join(", ", sounds)}]";
+        }
+
+        private static string YesNo(bool value) => value ? "yes" : "no";
+
+        /// <summary>A new object: a root is held inactive until it is built, a child goes under its parent.</summary>
+        private static GameObject Node(string name, GameObject parent = null, bool ui = false)
+        {
+            var node = ui ? new GameObject(name, typeof(RectTransform)) : new GameObject(name);
+            if (parent == null) node.SetActive(false);
+            else node.transform.SetParent(parent.transform, false);
+            return node;
+        }
+
+        private static CircleCollider2D Trigger(GameObject node, float radius)
+        {
+            var collider = node.AddComponent<CircleCollider2D>();
+            collider.radius = radius;
+            collider.isTrigger = true;
+            return collider;
+        }
+
+        private static Sprite BlankSprite(int width, int height) =>
+            Sprite.Create(new Texture2D(width, height), new Rect(0, 0, width, height), new Vector2(0.5f, 0.5f));
+
+        private static AudioClip Clip(string name, float seconds) => AudioClip.Create(name, (int)(44100 * seconds), 1, 44100, false);
+    }
+}

@@ -1,0 +1,52 @@
+using System;
+using System.IO;
+using System.Linq;
+using Play;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+namespace Game.Tests
+{
+    /// <summary>A fresh run of the game as the host builds it, in its own working folder.</summary>
+    public abstract class SceneTest : IDisposable
+    {
+        protected SceneTest()
+        {
+            EngineHost.Reset();
+            Directory.SetCurrentDirectory(Directory.CreateTempSubdirectory().FullName);
+            UnityEngine.Random.InitState(7);
+            GameScene.Load();
+            EngineHost.RunFrame();
+        }
+
+        public void Dispose() => EngineHost.Reset();
+
+        protected static void Wait(float seconds) => EngineHost.RunFor(seconds);
+
+        protected static void Tap(float wait = 0.5f)
+        {
+            EngineHost.Tap();
+            EngineHost.RunFor(wait);
+        }
+
+        protected static void ClearEnemies()
+        {
+            foreach (var enemy in Object.FindObjectsOfType<Enemy>()) enemy.ForceKill();
+        }
+
+        /// <summary>A point halfway to the next planet, moved sideways off the path.</summary>
+        protected static Vector3 OnPath(float sideways)
+        {
+            var from = MapController.Ref.CurrentSlot.Position;
+            var to = MapController.Ref.NextSlot.Position;
+            var direction = (to - from).normalized;
+            return (from + to) / 2 + new Vector3(-direction.y, direction.x) * sideways;
+        }
+
+        protected static Enemy Spawn(string prefab, Vector3 position) =>
+            Object.Instantiate(Resources.Load<Enemy>(prefab), position, Quaternion.identity);
+
+        protected static string[] PlayingSounds() =>
+            GameObject.Find("Audio sources").GetComponents<AudioSource>().Where(s => s.isPlaying).Select(s => s.clip.name).ToArray();
+    }
+}

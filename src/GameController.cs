@@ -1,9 +1,12 @@
 using System;
+using CalsaLio.API;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Holds the state of one game: started on the first touch, paused, lost, the score, and whether
-/// the player skips levels or can't die.
+/// Holds the state of one game and joins it to the framework's game-state signals: the first
+/// touch starts the game, pause and resume stop and go on, a loss ends it, restart loads a fresh
+/// scene and continue brings the player back at the galaxy's checkpoint.
 /// </summary>
 public class GameController : GameBehaviour
 {
@@ -31,11 +34,23 @@ public class GameController : GameBehaviour
     {
         base.Start();
         InputManager.SubscribeToTouchBegin(OnTouchBegin);
+
+        var gameplay = HApi.Gameplay;
+        gameplay.GamePause.AddListener(Pause);
+        gameplay.GameResume.AddListener(Resume);
+        gameplay.GameRestart.AddListener(Restart);
+        gameplay.GameContinue.AddListener(Continue);
     }
 
     private void OnDestroy()
     {
         InputManager.UnsubscribeToTouchBegin(OnTouchBegin);
+
+        var gameplay = HApi.Gameplay;
+        gameplay.GamePause.RemoveListener(Pause);
+        gameplay.GameResume.RemoveListener(Resume);
+        gameplay.GameRestart.RemoveListener(Restart);
+        gameplay.GameContinue.RemoveListener(Continue);
     }
 
     private void OnTouchBegin()
@@ -50,11 +65,42 @@ public class GameController : GameBehaviour
     {
         IsGameStarted = true;
         GameStarted();
+        HApi.Gameplay.GameStart.Dispatch();
+    }
+
+    private void Pause()
+    {
+        IsPaused = true;
+        Time.timeScale = 0;
+    }
+
+    private void Resume()
+    {
+        IsPaused = false;
+        Time.timeScale = 1;
+    }
+
+    private void Restart()
+    {
+        Time.timeScale = 1;
+        SceneManager.LoadScene(0);
+    }
+
+    /// <summary>
+    /// The map goes back to the galaxy's checkpoint before the player reappears on it.
+    /// </summary>
+    private void Continue()
+    {
+        MapController.RebuildFromCheckpoint();
+        IsLost = false;
+        GameContinued();
     }
 
     public void LoseGame()
     {
         IsLost = true;
+        HApi.Gameplay.GameLost.Dispatch();
+        HApi.Gameplay.GameEnd.Dispatch();
     }
 
     public void PlanetReached()
@@ -62,9 +108,14 @@ public class GameController : GameBehaviour
         AudioManager.Ref.PlaySound(AudioManager.Sound.Planet);
     }
 
+    /// <summary>
+    /// A checkpoint ends one level and begins the next.
+    /// </summary>
     public void GalaxyReached()
     {
         AudioManager.Ref.PlaySound(AudioManager.Sound.Checkpoint);
+        HApi.Gameplay.EndLevel.Dispatch();
+        HApi.Gameplay.NewLevel.Dispatch();
     }
 
     public void IncrementScore(int amount)

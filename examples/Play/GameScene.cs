@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using CalsaLio.Root;
 using H.Games.Template.Tutorial;
 using UnityEngine;
 using UnityEngine.UI;
@@ -43,6 +44,8 @@ namespace Play
             EnemyPrefab("Prefabs/EnemySmall", Sizes.Ref.EnemySmallRadius, "Enemy");
             EnemyPrefab("Prefabs/EnemyBig", Sizes.Ref.EnemyBigRadius, "Enemy");
             EnemyPrefab("Prefabs/Shield", Sizes.Ref.EnemySmallRadius, "Shield");
+            foreach (var sound in new[] { "Tap", "Toggle", "Untoggle", "Locked" })
+                EngineHost.RegisterResource("Audio/" + sound, Clip(sound.ToLowerInvariant(), 0.2f));
             foreach (var text in new[] { "UI/Popup", "UI/GalaxyLabel" })
             {
                 var root = Node(text.Substring(3), null, true);
@@ -75,9 +78,20 @@ namespace Play
             EngineHost.MakePrefab(path, root);
         }
 
-        /// <summary>The scene: the map before the player, so the player hears a touch before the game does.</summary>
+        /// <summary>
+        /// The scene: the root context first, kept across scene loads; the map before the player,
+        /// so the player hears a touch before the game does.
+        /// </summary>
         public static void Build()
         {
+            if (!Object.FindObjectOfType<RootContextView>())
+            {
+                var root = Node("Root");
+                root.AddComponent<RootContextView>();
+                root.SetActive(true);
+            }
+            Node("GameplayUI", null, true).SetActive(true);
+
             var map = Node("Map");
             Serialized.Set(map.AddComponent<MapController>(), "_normalSlotPrefab", Resources.Load<Slot>("Prefabs/Planet"));
             Serialized.Set(map.GetComponent<MapController>(), "_checkpointSlotPrefab", Resources.Load<Slot>("Prefabs/Checkpoint"));

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using CalsaLio.API;
 using UnityEngine;
 
 namespace Play
@@ -12,7 +13,8 @@ namespace Play
         public static void Main()
         {
             GameScene.Load();
-            Console.WriteLine("Commands: tap, wait <seconds>, state, quit");
+            EngineHost.RunFrame();
+            Console.WriteLine("Commands: tap, wait <seconds>, state, pause, resume, restart, continue, quit");
             string line;
             while ((line = Console.ReadLine()) != null)
             {
@@ -33,6 +35,19 @@ namespace Play
                         break;
                     case "state":
                         Console.WriteLine(GameScene.Describe());
+                        break;
+                    case "pause":
+                        HApi.Gameplay.GamePause.Dispatch();
+                        break;
+                    case "resume":
+                        HApi.Gameplay.GameResume.Dispatch();
+                        break;
+                    case "restart":
+                        HApi.Gameplay.GameRestart.Dispatch();
+                        EngineHost.RunFrame();
+                        break;
+                    case "continue":
+                        HApi.Gameplay.GameContinue.Dispatch();
                         break;
                     case "quit":
                         return;

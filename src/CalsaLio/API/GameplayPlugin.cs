@@ -1,17 +1,31 @@
 using System.Collections.Generic;
 using System.Linq;
+using CalsaLio.Core.Signals;
 using UnityEngine;
 
 namespace CalsaLio.API
 {
     /// <summary>
-    /// Plays the game's sounds and music on pooled audio sources and keeps the stage it is on.
+    /// The game's side of the framework: the game-state signals, given by the root context, and
+    /// the game's sounds and music, played on pooled audio sources that follow the audio switches.
     /// </summary>
     public class GameplayPlugin
     {
         private readonly List<AudioSource> sfxSources = new List<AudioSource>();
         private GameObject sourcesHolder;
         private AudioSource musicSource;
+        private bool musicEnabled = true;
+        private bool sfxEnabled = true;
+
+        [Inject] public GameStartSignal GameStart { get; set; }
+        [Inject] public GamePauseSignal GamePause { get; set; }
+        [Inject] public GameResumeSignal GameResume { get; set; }
+        [Inject] public GameRestartSignal GameRestart { get; set; }
+        [Inject] public GameContinueSignal GameContinue { get; set; }
+        [Inject] public GameLostSignal GameLost { get; set; }
+        [Inject] public GameEndSignal GameEnd { get; set; }
+        [Inject] public NewLevelSignal NewLevel { get; set; }
+        [Inject] public EndLevelSignal EndLevel { get; set; }
 
         public int CurrentStage { get; private set; }
 
@@ -25,6 +39,7 @@ namespace CalsaLio.API
             source.loop = false;
             source.volume = 1f;
             source.pitch = 1f;
+            source.mute = !sfxEnabled;
             if (clip != null)
             {
                 source.Play();
@@ -42,8 +57,27 @@ namespace CalsaLio.API
 
             musicSource.clip = clip;
             musicSource.loop = true;
+            musicSource.mute = !musicEnabled;
             musicSource.Play();
             return musicSource;
+        }
+
+        public void SetMusicEnabled(bool isEnabled)
+        {
+            musicEnabled = isEnabled;
+            if (musicSource)
+            {
+                musicSource.mute = !isEnabled;
+            }
+        }
+
+        public void SetSfxEnabled(bool isEnabled)
+        {
+            sfxEnabled = isEnabled;
+            foreach (var source in sfxSources.Where(s => s))
+            {
+                source.mute = !isEnabled;
+            }
         }
 
         public void SetCurrentStage(int stage)

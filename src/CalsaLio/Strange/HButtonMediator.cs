@@ -1,5 +1,3 @@
-using CalsaLio.GDPR.API;
-
 namespace CalsaLio.Strange
 {
     /// <summary>

@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
-using CalsaLio.Strange.Ad;
 using JetBrains.Annotations;
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
 using strange.extensions.context.impl;
-using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.api;
 using strange.extensions.mediation.impl;
 using UnityEngine;
-using UnityEngine.Assertions;
 
 namespace CalsaLio.Strange
 {

@@ -14,7 +14,7 @@ namespace CalsaLio.Strange
         /// <summary>
         /// T needs a constructor taking this view.
         /// </summary>
-        protected virtual void Awake() => context = (T) Activator.CreateInstance(typeof(T), this);
+        protected virtual void Awake() => context = (T) Activator.CreateInstance(typeof(T), new object[] { this });
 
         private void Start()
         {

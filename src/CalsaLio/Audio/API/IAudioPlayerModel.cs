@@ -1,0 +1,7 @@
+namespace CalsaLio.Audio.API
+{
+    public interface IAudioPlayerModel
+    {
+        void PlaySfx(SfxType type);
+    }
+}

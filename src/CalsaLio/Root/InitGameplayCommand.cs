@@ -1,0 +1,13 @@
+using CalsaLio.API;
+using CalsaLio.Strange;
+
+namespace CalsaLio.Root
+{
+	/// <summary>
+	/// Gives the game its side of the framework: the game-state signals.
+	/// </summary>
+	public class InitGameplayCommand : HCommand
+	{
+		public override void Execute() => injectionBinder.InjectInto(HApi.Gameplay);
+	}
+}

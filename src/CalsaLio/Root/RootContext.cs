@@ -1,0 +1,28 @@
+using CalsaLio.Audio.Commands;
+using CalsaLio.Strange;
+using UnityEngine;
+
+namespace CalsaLio.Root
+{
+	/// <summary>
+	/// The first context: binds what every context shares, then runs the start-up commands.
+	/// </summary>
+	public class RootContext : HContext
+	{
+		public RootContext(MonoBehaviour view) : base(view) { }
+
+		protected override void mapBindings()
+		{
+			Debug.Log(@"[RootContext] mapBindings()");
+
+			commandBinder.Bind<HMapContextBindingsSignal>()
+					.To<BindCoreCommand>()
+					.InSequence();
+
+			commandBinder.Bind<HPostContextBindingsSignal>()
+					.To<InitAudioCommand>()
+					.To<InitGameplayCommand>()
+					.InSequence();
+		}
+	}
+}

@@ -1,0 +1,14 @@
+using strange.extensions.signal.impl;
+
+namespace CalsaLio.Strange
+{
+	/// <summary>
+	/// Base of the framework's signals without payload.
+	/// </summary>
+	public class HSignal : Signal { }
+
+	/// <summary>
+	/// Base of the framework's signals with one payload value.
+	/// </summary>
+	public class HSignal<T> : Signal<T> { }
+}

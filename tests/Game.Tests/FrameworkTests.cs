@@ -1,0 +1,131 @@
+using System.Collections.Generic;
+using System.Linq;
+using CalsaLio.API;
+using CalsaLio.Audio.API;
+using CalsaLio.Core.Signals;
+using CalsaLio.Root;
+using CalsaLio.Strange;
+using Play;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Game.Tests
+{
+    /// <summary>The root context and the game-state signals between the game and the framework.</summary>
+    public class FrameworkTests : SceneTest
+    {
+        private readonly List<string> sent = new List<string>();
+
+        private void Record(params HSignal[] signals)
+        {
+            foreach (var signal in signals) signal.AddListener(() => sent.Add(signal.GetType().Name.Replace("Signal", "")));
+        }
+
+        private static T Get<T>() => HContext.GetContext<RootContext>().injectionBinder.GetInstance<T>();
+
+        [Fact]
+        public void TheRootContextStartsFirstAndGivesTheGameItsSignals()
+        {
+            Assert.NotNull(HContext.GetContext<RootContext>());
+            Assert.Same(Get<GameStartSignal>(), HApi.Gameplay.GameStart);
+            Assert.Same(Get<IAudioSettingsModel>(), Get<IAudioSettingsModel>());
+        }
+
+        [Fact]
+        public void ATapStartsTheGameAndPauseStopsPlayUntilResume()
+        {
+            var gameplay = HApi.Gameplay;
+            Record(gameplay.GameStart);
+            Tap();
+            Assert.Equal(new[] { "GameStart" }, sent);
+
+            gameplay.GamePause.Dispatch();
+            var enemy = Object.FindObjectOfType<Enemy>();
+            var position = enemy.Position;
+            Tap();
+            Assert.True(GameController.Ref.IsPaused);
+            Assert.True(enemy.Position == position);
+            Assert.Equal(1, MapController.Ref.CurrentSlot.PlanetIndex);
+
+            gameplay.GameResume.Dispatch();
+            Wait(0.1f);
+            Assert.False(GameController.Ref.IsPaused);
+            Assert.False(enemy.Position == position);
+        }
+
+        [Fact]
+        public void ADeathReportsTheLossThenTheEndAndContinueBringsThePlayerBackShielded()
+        {
+            var gameplay = HApi.Gameplay;
+            Record(gameplay.GameLost, gameplay.GameEnd);
+            Tap(1f);
+            ClearEnemies();
+            Spawn("Prefabs/EnemySmall", OnPath(0));
+            Tap(0.3f);
+            Assert.Equal(new[] { "GameLost", "GameEnd" }, sent);
+
+            gameplay.GameContinue.Dispatch();
+            Wait(0.1f);
+            Assert.False(GameController.Ref.IsLost);
+            Assert.True(Player.Ref.gameObject.activeSelf);
+            Assert.Equal(1, Player.Ref.ShieldCount);
+            Assert.Equal(0, MapController.Ref.CurrentSlot.PlanetIndex);
+            Assert.Equal(1, MapController.Ref.NextSlot.PlanetIndex);
+            Assert.True(Player.Ref.transform.position == Vector3.zero);
+        }
+
+        [Fact]
+        public void RestartGivesAFreshMapAndPlayerUnderTheSameRootContext()
+        {
+            var root = HContext.GetContext<RootContext>();
+            var player = Player.Ref;
+            Tap();
+            HApi.Gameplay.GameRestart.Dispatch();
+            EngineHost.RunFrame();
+
+            Assert.False(player);
+            Assert.True(Player.Ref);
+            Assert.Equal(0, GameController.Ref.Score);
+            Assert.False(GameController.Ref.IsGameStarted);
+            Assert.Equal(0, MapController.Ref.CurrentSlot.PlanetIndex);
+            Assert.Same(root, HContext.GetContext<RootContext>());
+            Assert.Single(Object.FindObjectsOfType<RootContextView>());
+        }
+
+        [Fact]
+        public void ACheckpointEndsOneLevelAndBeginsTheNext()
+        {
+            Record(HApi.Gameplay.EndLevel, HApi.Gameplay.NewLevel);
+            for (int jump = 0; jump < 5; jump++)
+            {
+                ClearEnemies();
+                Tap(1.2f);
+            }
+
+            Assert.Equal(new[] { "EndLevel", "NewLevel" }, sent);
+        }
+
+        [Fact]
+        public void TheSoundAndMusicSwitchesSilenceTheGameAndAreKeptForTheNextRun()
+        {
+            Get<IAudioSettingsModel>().SwitchSfx(false, true);
+            Get<IAudioPlayerModel>().PlaySfx(SfxType.Tap);
+            Tap(0.1f);
+            var sources = GameObject.Find("Audio sources").GetComponents<AudioSource>();
+            Assert.All(sources.Where(s => s.isPlaying && s.clip.name != "music"), s => Assert.True(s.mute));
+            Assert.Contains(sources, s => s.isPlaying && s.clip.name == "tap");
+
+            Get<IAudioSettingsModel>().SwitchMusic(false, true);
+            EngineHost.Reset();
+            GameScene.Load();
+            EngineHost.RunFrame();
+
+            var music = GameObject.Find("Audio sources").GetComponents<AudioSource>().Single(s => s.clip.name == "music");
+            Assert.True(music.mute);
+            Assert.False(Get<IAudioSettingsModel>().SfxEnabled);
+            Get<IAudioSettingsModel>().SwitchMusic(true, false);
+            Assert.False(music.mute);
+        }
+    }
+}

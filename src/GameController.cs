@@ -66,6 +66,7 @@ public class GameController : GameBehaviour
         IsGameStarted = true;
         GameStarted();
         HApi.Gameplay.GameStart.Dispatch();
+        HApi.Gameplay.CurrentLevel.Dispatch(MapController.CurrentSlot.GalaxyNumber);
     }
 
     private void Pause()
@@ -116,6 +117,7 @@ public class GameController : GameBehaviour
         AudioManager.Ref.PlaySound(AudioManager.Sound.Checkpoint);
         HApi.Gameplay.EndLevel.Dispatch();
         HApi.Gameplay.NewLevel.Dispatch();
+        HApi.Gameplay.CurrentLevel.Dispatch(MapController.CurrentSlot.GalaxyNumber);
     }
 
     public void IncrementScore(int amount)

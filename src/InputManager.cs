@@ -1,8 +1,9 @@
 using System;
+using CalsaLio.API;
 using UnityEngine;
 
 /// <summary>
-/// Reads the touch screen and tells its subscribers each time a touch begins.
+/// Reads the touch screen, counts the taps and tells its subscribers each time a touch begins.
 /// </summary>
 public class InputManager : MonoBehaviour
 {
@@ -22,6 +23,7 @@ public class InputManager : MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0))
         {
+            HApi.Gameplay.CountTap();
             TouchBegan();
         }
     }

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using CalsaLio.Economy.Bonuses.RetentionBonus;
 using CalsaLio.Root;
+using CalsaLio.Windows;
 using H.Games.Template.Tutorial;
 using UnityEngine;
 using UnityEngine.UI;
@@ -33,6 +35,7 @@ namespace Play
         {
             EngineHost.RegisterResource("Art/Planet", BlankSprite(128, 128));
             EngineHost.RegisterResource("Art/Background", BlankSprite(1080, 1920));
+            EngineHost.RegisterResource("Art/Item", BlankSprite(64, 64));
             foreach (var effect in new[] { "Reach", "Death", "Reborn", "ShieldBreak", "EnemyDeath" })
             {
                 var root = Node(effect);
@@ -52,6 +55,24 @@ namespace Play
                 root.AddComponent<Text>();
                 EngineHost.MakePrefab(text, root);
             }
+            WindowPrefabs();
+        }
+
+        /// <summary>Windows are plain: their parts and a close button.</summary>
+        private static void WindowPrefabs()
+        {
+            var bonus = Window<RetentionBonusWindow>();
+            Serialized.Set(bonus, "itemIcon", Node("Icon", bonus.gameObject, true).AddComponent<Image>());
+            Serialized.Set(bonus, "rightRosetteTransform", Node("RightRosette", bonus.gameObject, true).transform);
+            Serialized.Set(bonus, "leftRosetteTransform", Node("LeftRosette", bonus.gameObject, true).transform);
+        }
+
+        private static T Window<T>() where T : Window
+        {
+            var root = Node(typeof(T).Name, null, true);
+            Node("Close", root, true).AddComponent<CloseWindowButton>();
+            EngineHost.MakePrefab("Windows/" + typeof(T).Name, root);
+            return root.AddComponent<T>();
         }
 
         private static void SlotPrefab(string path)

@@ -5,7 +5,6 @@ using CalsaLio.Audio.API;
 using CalsaLio.Core.Signals;
 using CalsaLio.Root;
 using CalsaLio.Strange;
-using Play;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -21,8 +20,6 @@ namespace Game.Tests
         {
             foreach (var signal in signals) signal.AddListener(() => sent.Add(signal.GetType().Name.Replace("Signal", "")));
         }
-
-        private static T Get<T>() => HContext.GetContext<RootContext>().injectionBinder.GetInstance<T>();
 
         [Fact]
         public void TheRootContextStartsFirstAndGivesTheGameItsSignals()
@@ -117,9 +114,7 @@ namespace Game.Tests
             Assert.Contains(sources, s => s.isPlaying && s.clip.name == "tap");
 
             Get<IAudioSettingsModel>().SwitchMusic(false, true);
-            EngineHost.Reset();
-            GameScene.Load();
-            EngineHost.RunFrame();
+            Restart();
 
             var music = GameObject.Find("Audio sources").GetComponents<AudioSource>().Single(s => s.clip.name == "music");
             Assert.True(music.mute);

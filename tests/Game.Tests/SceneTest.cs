@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using CalsaLio.Root;
+using CalsaLio.Strange;
 using Play;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -20,6 +22,16 @@ namespace Game.Tests
         }
 
         public void Dispose() => EngineHost.Reset();
+
+        /// <summary>The next run of the game: saved prefs are read again.</summary>
+        protected static void Restart()
+        {
+            EngineHost.Reset();
+            GameScene.Load();
+            EngineHost.RunFrame();
+        }
+
+        protected static T Get<T>() => HContext.GetContext<RootContext>().injectionBinder.GetInstance<T>();
 
         protected static void Wait(float seconds) => EngineHost.RunFor(seconds);
 

@@ -1,13 +1,15 @@
 using System.Collections.Generic;
 using System.Linq;
 using CalsaLio.Core.Signals;
+using CalsaLio.Statistics.API;
 using UnityEngine;
 
 namespace CalsaLio.API
 {
     /// <summary>
-    /// The game's side of the framework: the game-state signals, given by the root context, and
-    /// the game's sounds and music, played on pooled audio sources that follow the audio switches.
+    /// The game's side of the framework: the game-state signals and the statistics, given by the
+    /// root context, and the game's sounds and music, played on pooled audio sources that follow
+    /// the audio switches.
     /// </summary>
     public class GameplayPlugin
     {
@@ -26,8 +28,9 @@ namespace CalsaLio.API
         [Inject] public GameEndSignal GameEnd { get; set; }
         [Inject] public NewLevelSignal NewLevel { get; set; }
         [Inject] public EndLevelSignal EndLevel { get; set; }
-
-        public int CurrentStage { get; private set; }
+        [Inject] public CurrentLevelSignal CurrentLevel { get; set; }
+        [Inject] private ISessionStatistics SessionStatistics { get; set; }
+        [Inject] private ILifetimeStatistics LifetimeStatistics { get; set; }
 
         /// <summary>
         /// Plays the clip on a free source; a null clip gives a free source for the caller to set up.
@@ -82,7 +85,12 @@ namespace CalsaLio.API
 
         public void SetCurrentStage(int stage)
         {
-            CurrentStage = stage;
+            SessionStatistics.CurrentStage = stage;
+        }
+
+        public void CountTap()
+        {
+            LifetimeStatistics.TapsCount += 1;
         }
 
         /// <summary>

@@ -1,12 +1,15 @@
 using CalsaLio.Audio;
 using CalsaLio.Audio.API;
+using CalsaLio.Config;
 using CalsaLio.Core.Signals;
+using CalsaLio.Statistics.Commands;
 using CalsaLio.Strange;
 
 namespace CalsaLio.Root
 {
 	/// <summary>
-	/// Binds the game-state signals and the audio models for every context.
+	/// Binds the game-state signals, the config service and the audio models for every context,
+	/// and the statistics commands to the signals they follow.
 	/// </summary>
 	public class BindCoreCommand : HBindCommand
 	{
@@ -21,9 +24,19 @@ namespace CalsaLio.Root
 			injectionBinder.Bind<GameEndSignal>().ToSingleton().CrossContext();
 			injectionBinder.Bind<NewLevelSignal>().ToSingleton().CrossContext();
 			injectionBinder.Bind<EndLevelSignal>().ToSingleton().CrossContext();
+			injectionBinder.Bind<CurrentLevelSignal>().ToSingleton().CrossContext();
+			injectionBinder.Bind<OnConfigChangeSignal>().ToSingleton().CrossContext();
+
+			injectionBinder.Bind<IConfigService>().To<ConfigService>().ToSingleton().CrossContext();
 
 			injectionBinder.Bind<IAudioSettingsModel>().To<AudioSettingsModel>().ToSingleton().CrossContext();
 			injectionBinder.Bind<IAudioPlayerModel>().To<AudioPlayerModel>().ToSingleton().CrossContext();
+
+			commandBinder.Bind<GameStartSignal>().To<UpdateGamesPlayedCommand>().To<UpdateLastGameStartTimeCommand>();
+			commandBinder.Bind<GameEndSignal>().To<UpdateLastGameDurationCommand>();
+			commandBinder.Bind<GameLostSignal>().To<IncrementDeathsAndLevelsCommand>();
+			commandBinder.Bind<EndLevelSignal>().To<IncrementDeathsAndLevelsCommand>();
+			commandBinder.Bind<CurrentLevelSignal>().To<UpdateCurrentLevelCommand>();
 		}
 	}
 }

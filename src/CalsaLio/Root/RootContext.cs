@@ -1,5 +1,8 @@
 using CalsaLio.Audio.Commands;
+using CalsaLio.Economy;
+using CalsaLio.Statistics.Commands;
 using CalsaLio.Strange;
+using CalsaLio.Windows;
 using UnityEngine;
 
 namespace CalsaLio.Root
@@ -17,11 +20,16 @@ namespace CalsaLio.Root
 
 			commandBinder.Bind<HMapContextBindingsSignal>()
 					.To<BindCoreCommand>()
+					.To<BindStatisticsCommand>()
+					.To<BindEconomyCommand>()
+					.To<BindWindowsCommand>()
 					.InSequence();
 
 			commandBinder.Bind<HPostContextBindingsSignal>()
 					.To<InitAudioCommand>()
 					.To<InitGameplayCommand>()
+					.To<UpdateSessionsCountCommand>()
+					.To<InitEconomyCommand>()
 					.InSequence();
 		}
 	}

@@ -1,25 +1,13 @@
 namespace CalsaLio.Utils.PlayerPrefs
 {
-    /// <summary>
-    /// A saved bool.
-    /// </summary>
-    public class BoolPP
+    public class BoolPP : SavedValue<bool>
     {
-        private readonly string key;
-        private readonly bool defaultValue;
+        public BoolPP(string key, bool defaultValue) : base(key, defaultValue) { }
 
-        public BoolPP(string key, bool defaultValue)
-        {
-            this.key = key;
-            this.defaultValue = defaultValue;
-        }
-
-        public bool Value
+        public override bool Value
         {
             get => HPlayerPrefs.GetInt(key, defaultValue ? 1 : 0) != 0;
             set => HPlayerPrefs.SetInt(key, value ? 1 : 0);
         }
-
-        public static implicit operator bool(BoolPP pref) => pref.Value;
     }
 }

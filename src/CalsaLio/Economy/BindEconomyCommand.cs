@@ -1,0 +1,21 @@
+using CalsaLio.Economy.Currency;
+using CalsaLio.Economy.Customization;
+using CalsaLio.Strange;
+
+namespace CalsaLio.Economy
+{
+    /// <summary>
+    /// Binds the economy model and its signals for every context.
+    /// </summary>
+    public class BindEconomyCommand : HBindCommand
+    {
+        public override void Execute()
+        {
+            injectionBinder.Bind<OnSoftCurrencySignal>().ToSingleton().CrossContext();
+            injectionBinder.Bind<OnCustomizationUnlockedSignal>().ToSingleton().CrossContext();
+            injectionBinder.Bind<OnCustomizationActivatedSignal>().ToSingleton().CrossContext();
+            injectionBinder.Bind<OnCustomizationUnlockFailedSignal>().ToSingleton().CrossContext();
+            injectionBinder.Bind<IEconomyModel>().To<EconomyModel>().ToSingleton().CrossContext();
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using CalsaLio.Strange;
+using CalsaLio.Strange.Audio;
+using CalsaLio.Windows.Factory;
+
+namespace CalsaLio.Windows
+{
+    /// <summary>
+    /// Binds the window factory for every context; it is made here, so windows open under this
+    /// context's view whichever context asks for one.
+    /// </summary>
+    public class BindWindowsCommand : HBindCommand
+    {
+        public override void Execute()
+        {
+            injectionBinder.Bind<IWindowModel>().To<WindowModel>().ToSingleton().CrossContext();
+            injectionBinder.Bind<WindowFactory>().ToSingleton().CrossContext();
+            injectionBinder.GetInstance<WindowFactory>();
+
+            mediationBinder.BindView<CloseWindowButton>()
+                .ToMediator<CloseWindowButtonMediator>()
+                .ToMediator<HButtonSoundMediator>();
+        }
+    }
+}

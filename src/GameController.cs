@@ -5,15 +5,22 @@ using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Holds the state of one game and joins it to the framework's game-state signals: the first
-/// touch starts the game, pause and resume stop and go on, a loss ends it, restart loads a fresh
-/// scene and continue brings the player back at the galaxy's checkpoint.
+/// touch starts the game, pause and resume stop and go on, a loss is reported, restart loads a
+/// fresh scene and continue brings the player back at the galaxy's checkpoint. After enough games
+/// it offers the custom ad, which skips the player ahead through the galaxies it usually reaches.
 /// </summary>
 public class GameController : GameBehaviour
 {
     public event Action GameStarted = delegate { };
     public event Action GameContinued = delegate { };
 
+    private const string GamesEndedKey = "Game.GamesEnded";
+    private const string GalaxiesReachedKey = "Game.GalaxiesReached";
+    private const string BestGalaxyKey = "Game.BestGalaxy";
+
     [SerializeField] private bool _isPlayerImmortal;
+
+    private int _skipToGalaxy;
 
     public static GameController Ref { get; private set; }
 
@@ -40,6 +47,9 @@ public class GameController : GameBehaviour
         gameplay.GameResume.AddListener(Resume);
         gameplay.GameRestart.AddListener(Restart);
         gameplay.GameContinue.AddListener(Continue);
+        gameplay.GameEnd.AddListener(RecordGalaxyReached);
+
+        TryOfferSkippingGalaxies();
     }
 
     private void OnDestroy()
@@ -51,6 +61,7 @@ public class GameController : GameBehaviour
         gameplay.GameResume.RemoveListener(Resume);
         gameplay.GameRestart.RemoveListener(Restart);
         gameplay.GameContinue.RemoveListener(Continue);
+        gameplay.GameEnd.RemoveListener(RecordGalaxyReached);
     }
 
     private void OnTouchBegin()
@@ -78,7 +89,7 @@ public class GameController : GameBehaviour
     private void Resume()
     {
         IsPaused = false;
-        Time.timeScale = 1;
+        Time.timeScale = IsSkippingLevels ? CustomAdsConfig.Ref.SkippingTimeScale : 1;
     }
 
     private void Restart()
@@ -101,7 +112,6 @@ public class GameController : GameBehaviour
     {
         IsLost = true;
         HApi.Gameplay.GameLost.Dispatch();
-        HApi.Gameplay.GameEnd.Dispatch();
     }
 
     public void PlanetReached()
@@ -118,10 +128,64 @@ public class GameController : GameBehaviour
         HApi.Gameplay.EndLevel.Dispatch();
         HApi.Gameplay.NewLevel.Dispatch();
         HApi.Gameplay.CurrentLevel.Dispatch(MapController.CurrentSlot.GalaxyNumber);
+
+        if (IsSkippingLevels && MapController.CurrentSlot.GalaxyNumber >= _skipToGalaxy)
+        {
+            IsSkippingLevels = false;
+            Time.timeScale = 1;
+        }
     }
 
     public void IncrementScore(int amount)
     {
         Score += amount;
+    }
+
+    private void RecordGalaxyReached()
+    {
+        var galaxy = MapController.CurrentSlot.GalaxyNumber;
+        PlayerPrefs.SetInt(GamesEndedKey, PlayerPrefs.GetInt(GamesEndedKey) + 1);
+        PlayerPrefs.SetInt(GalaxiesReachedKey, PlayerPrefs.GetInt(GalaxiesReachedKey) + galaxy);
+        PlayerPrefs.SetInt(BestGalaxyKey, Mathf.Max(galaxy, PlayerPrefs.GetInt(BestGalaxyKey)));
+    }
+
+    /// <summary>
+    /// Offered once enough games ended with a high enough average galaxy; the skip goes up to the
+    /// galaxy weighted between the average and the best reached.
+    /// </summary>
+    private void TryOfferSkippingGalaxies()
+    {
+        var config = CustomAdsConfig.Ref;
+        var games = PlayerPrefs.GetInt(GamesEndedKey);
+        if (games < config.MinGamesToPlayToSkipGalaxies)
+        {
+            return;
+        }
+
+        var average = (float)PlayerPrefs.GetInt(GalaxiesReachedKey) / games;
+        if (average < config.MinAverageGalaxies)
+        {
+            return;
+        }
+
+        var best = PlayerPrefs.GetInt(BestGalaxyKey);
+        _skipToGalaxy = Mathf.RoundToInt((average * config.AverageGalaxyWage + best * config.BestGalaxyWage) /
+                                         (config.AverageGalaxyWage + config.BestGalaxyWage));
+        HApi.Gameplay.ShowCustomAd.Dispatch(OnCustomAdWatched);
+    }
+
+    /// <summary>
+    /// A watched ad starts the game skipping: the player jumps on its own, shielded and faster.
+    /// </summary>
+    private void OnCustomAdWatched(bool isWatched)
+    {
+        if (!isWatched || IsGameStarted)
+        {
+            return;
+        }
+
+        IsSkippingLevels = true;
+        Time.timeScale = CustomAdsConfig.Ref.SkippingTimeScale;
+        StartGame();
     }
 }

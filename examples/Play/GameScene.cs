@@ -1,7 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using strange.extensions.mediation.impl;
+using CalsaLio.Ads.API.Data;
+using CalsaLio.Ads.API.Models;
+using CalsaLio.Ads.Implementation.EditorAds;
 using CalsaLio.Economy.Bonuses.RetentionBonus;
+using CalsaLio.Strange;
 using CalsaLio.Root;
 using CalsaLio.Windows;
 using H.Games.Template.Tutorial;
@@ -18,6 +23,17 @@ namespace Play
     public static class GameScene
     {
         private static bool assetsMade;
+
+        /// <summary>
+        /// Where the game runs, which picks its ads: "editor" (the test panel), "device" (MoPub)
+        /// or "desktop" (mock ads).
+        /// </summary>
+        public static void RunOn(string platform)
+        {
+            Application.isEditor = platform == "editor";
+            Application.platform = platform == "editor" ? RuntimePlatform.LinuxEditor
+                : platform == "device" ? RuntimePlatform.Android : RuntimePlatform.LinuxPlayer;
+        }
 
         /// <summary>Makes the prefabs once and builds the scene; loading a scene builds it again.</summary>
         public static void Load()
@@ -56,6 +72,10 @@ namespace Play
                 EngineHost.MakePrefab(text, root);
             }
             WindowPrefabs();
+
+            var adButton = Node("EditorAdButton", null, true);
+            Serialized.Set(adButton.AddComponent<EditorAdButton>(), "resultName", Node("Result", adButton, true).AddComponent<Text>());
+            EngineHost.MakePrefab("UI/EditorAdButton", adButton);
         }
 
         /// <summary>Windows are plain: their parts and a close button.</summary>
@@ -109,6 +129,10 @@ namespace Play
             {
                 var root = Node("Root");
                 root.AddComponent<RootContextView>();
+                var adPanel = Node("EditorAdView", root, true);
+                var adView = adPanel.AddComponent<EditorAdView>();
+                Serialized.Set(adView, "buttonPrefab", Resources.Load<EditorAdButton>("UI/EditorAdButton"));
+                Serialized.Set(adView, "buttonsContainer", Node("Buttons", adPanel, true).transform);
                 root.SetActive(true);
             }
             Node("GameplayUI", null, true).SetActive(true);
@@ -226,12 +250,38 @@ namespace Play
             var popups = Object.FindObjectOfType<Popups>().GetComponentsInChildren<Text>().Select(t => t.text);
             var sounds = GameObject.Find("Audio sources")?.GetComponents<AudioSource>()
                 .Where(s => s.isPlaying && !s.loop).Select(s => s.clip.name) ?? new string[0];
+            var adPanel = Object.FindObjectOfType<EditorAdView>();
+            var ad = adPanel ? " | test ad " + adPanel.GetComponentInChildren<EditorAdButton>().Placement : "";
             return $"score {game.Score} | galaxy {slot.GalaxyNumber} planet {slot.PlanetIndex} | combo x{player.ComboCount} | " +
                    $"shield {player.ShieldCount} | started {YesNo(game.IsGameStarted)} paused {YesNo(game.IsPaused)} lost {YesNo(game.IsLost)} | " +
-                   $"popups [{string.Join(", ", popups)}] | sounds [{string.Join(", ", sounds)}]";
+                   $"popups [{string.Join(", ", popups)}] | sounds [{string.Join(", ", sounds)}]" + ad;
         }
 
         private static string YesNo(bool value) => value ? "yes" : "no";
+
+        /// <summary>Asks for the continue ad, as the continue button does.</summary>
+        public static void AskToContinue() =>
+            HContext.GetContext<RootContext>().injectionBinder.GetInstance<IAdsEnabledModel>().TryShowAd(AdPlacement.Continue);
+
+        /// <summary>
+        /// Clicks the n-th active button or toggle of that view type, as a finger would; says what
+        /// happened.
+        /// </summary>
+        public static string Click(string view, int n)
+        {
+            var targets = Object.FindObjectsOfType<View>().Where(v => v.GetType().Name == view).ToArray();
+            if (n >= targets.Length) return "no active " + view + (n > 0 ? " " + n : "");
+            var toggle = targets[n] as HToggle;
+            if (toggle != null)
+            {
+                toggle.MyToggle.isOn = !toggle.MyToggle.isOn;
+                return view + " " + (toggle.MyToggle.isOn ? "on" : "off");
+            }
+            var button = targets[n] as HButton;
+            if (button == null || !button.MyButton.interactable) return view + " can't be clicked";
+            button.MyButton.onClick.Invoke();
+            return "clicked " + view;
+        }
 
         /// <summary>A new object: a root is held inactive until it is built, a child goes under its parent.</summary>
         private static GameObject Node(string name, GameObject parent = null, bool ui = false)

@@ -10,11 +10,14 @@ namespace Play
     /// </summary>
     public static class Program
     {
-        public static void Main()
+        /// <summary>The argument --platform editor|device|desktop picks the ads (editor by default).</summary>
+        public static void Main(string[] args)
         {
+            var platform = Array.IndexOf(args, "--platform");
+            GameScene.RunOn(platform >= 0 && platform + 1 < args.Length ? args[platform + 1] : "editor");
             GameScene.Load();
             EngineHost.RunFrame();
-            Console.WriteLine("Commands: tap, wait <seconds>, state, pause, resume, restart, continue, quit");
+            Console.WriteLine("Commands: tap, wait <seconds>, state, click <View> [n], pause, resume, restart, continue, quit");
             string line;
             while ((line = Console.ReadLine()) != null)
             {
@@ -33,6 +36,14 @@ namespace Play
                         else
                             Console.WriteLine("usage: wait <seconds>");
                         break;
+                    case "click":
+                        int n;
+                        if (words.Length > 1)
+                            Console.WriteLine(GameScene.Click(words[1], words.Length > 2 && int.TryParse(words[2], out n) ? n : 0));
+                        else
+                            Console.WriteLine("usage: click <View> [n]");
+                        EngineHost.RunFrame();
+                        break;
                     case "state":
                         Console.WriteLine(GameScene.Describe());
                         break;
@@ -47,7 +58,8 @@ namespace Play
                         EngineHost.RunFrame();
                         break;
                     case "continue":
-                        HApi.Gameplay.GameContinue.Dispatch();
+                        GameScene.AskToContinue();
+                        EngineHost.RunFrame();
                         break;
                     case "quit":
                         return;

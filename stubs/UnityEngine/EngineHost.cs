@@ -131,6 +131,7 @@ namespace UnityEngine
         private static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
         private static readonly HashSet<int> awake = new HashSet<int>();
         private static readonly HashSet<int> started = new HashSet<int>();
+        private static readonly HashSet<int> enabled = new HashSet<int>();
 
         public static void Register(GameObject gameObject) => objects.Add(gameObject);
 
@@ -150,7 +151,18 @@ namespace UnityEngine
         {
             if (component is MonoBehaviour && awake.Add(component.GetInstanceID())) Send(component, "Awake");
             if (component is Behaviour behaviour && behaviour.enabled && !component.destroyed && component.gameObject.activeInHierarchy)
-                Send(component, "OnEnable");
+                Enable(behaviour);
+        }
+
+        /// <summary>OnEnable and OnDisable come in turns, once each, however the object got there.</summary>
+        public static void Enable(Behaviour behaviour)
+        {
+            if (enabled.Add(behaviour.GetInstanceID())) Send(behaviour, "OnEnable");
+        }
+
+        public static void Disable(Behaviour behaviour)
+        {
+            if (enabled.Remove(behaviour.GetInstanceID())) Send(behaviour, "OnDisable");
         }
 
         public static void OnActiveInHierarchyChanged(GameObject gameObject, bool nowActive)
@@ -164,7 +176,7 @@ namespace UnityEngine
             else
             {
                 foreach (var component in gameObject.components.ToArray())
-                    if (component is Behaviour behaviour && behaviour.enabled && IsAwake(behaviour)) Send(component, "OnDisable");
+                    if (component is Behaviour behaviour) Disable(behaviour);
                 Coroutines.StopAllOn(gameObject);
             }
             foreach (var child in gameObject.transform.children.ToArray())
@@ -245,7 +257,7 @@ namespace UnityEngine
             else if (obj is Component component)
             {
                 if (component is Transform) return;
-                if (component is Behaviour behaviour && behaviour.isActiveAndEnabled && IsAwake(behaviour)) Send(component, "OnDisable");
+                if (component is Behaviour behaviour) Disable(behaviour);
                 if (component is MonoBehaviour monoBehaviour) Coroutines.StopAll(monoBehaviour);
                 if (awake.Contains(component.GetInstanceID())) Send(component, "OnDestroy");
                 component.destroyed = true;

@@ -138,8 +138,9 @@ namespace UnityEngine
             {
                 if (enabledValue == value) return;
                 enabledValue = value;
-                if (gameObjectRef != null && !gameObjectRef.isAsset && gameObjectRef.activeInHierarchy && Scene.IsAwake(this))
-                    Scene.Send(this, value ? "OnEnable" : "OnDisable");
+                if (gameObjectRef == null || gameObjectRef.isAsset || !gameObjectRef.activeInHierarchy || !Scene.IsAwake(this)) return;
+                if (value) Scene.Enable(this);
+                else Scene.Disable(this);
             }
         }
 

@@ -76,10 +76,13 @@ namespace UnityEngine
             Notify(pair.Value, pair.Key, message);
         }
 
-        /// <summary>The collider's own object hears of the other collider, and so does its rigidbody's object.</summary>
+        /// <summary>
+        /// The collider's own object hears of the other collider, and so does its rigidbody's object;
+        /// a collider turned off by an earlier contact of the same step reports nothing more.
+        /// </summary>
         private static void Notify(Collider2D self, Collider2D other, string message)
         {
-            if (!self || !other) return;
+            if (!self || !other || !self.isActiveAndEnabled || !other.isActiveAndEnabled) return;
             Scene.SendToObject(self.gameObject, message, other);
             var body = self.attachedRigidbody;
             if (body && body.gameObject != self.gameObject && self) Scene.SendToObject(body.gameObject, message, other);

@@ -52,7 +52,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ADeathReportsTheLossThenTheEndAndContinueBringsThePlayerBackShielded()
+        public void ADeathReportsTheLossThenTheEndAfterTheContinueOfferAndContinueBringsThePlayerBackShielded()
         {
             var gameplay = HApi.Gameplay;
             Record(gameplay.GameLost, gameplay.GameEnd);
@@ -60,6 +60,8 @@ namespace Game.Tests
             ClearEnemies();
             Spawn("Prefabs/EnemySmall", OnPath(0));
             Tap(0.3f);
+            Assert.Equal(new[] { "GameLost" }, sent);
+            Get<CalsaLio.GameplayUI.Continue.ContinueModel>().Skip();
             Assert.Equal(new[] { "GameLost", "GameEnd" }, sent);
 
             gameplay.GameContinue.Dispatch();

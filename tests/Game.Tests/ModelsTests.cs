@@ -28,6 +28,7 @@ namespace Game.Tests
             ClearEnemies();
             Spawn("Prefabs/EnemySmall", OnPath(0));
             Tap(0.3f);
+            Get<CalsaLio.GameplayUI.Continue.ContinueModel>().Skip();
             Assert.Equal(1, session.DeathsAndLevelsCount);
             Assert.InRange(session.LastGameDuration, 1f, 1.5f);
             Assert.Equal(0, session.CurrentStage);

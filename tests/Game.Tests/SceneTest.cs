@@ -17,6 +17,7 @@ namespace Game.Tests
             EngineHost.Reset();
             Directory.SetCurrentDirectory(Directory.CreateTempSubdirectory().FullName);
             UnityEngine.Random.InitState(7);
+            GameScene.RunOn("editor");
             GameScene.Load();
             EngineHost.RunFrame();
         }

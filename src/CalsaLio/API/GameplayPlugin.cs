@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using CalsaLio.Ads.API.Signals;
 using CalsaLio.Core.Signals;
 using CalsaLio.Statistics.API;
 using UnityEngine;
@@ -29,6 +30,7 @@ namespace CalsaLio.API
         [Inject] public NewLevelSignal NewLevel { get; set; }
         [Inject] public EndLevelSignal EndLevel { get; set; }
         [Inject] public CurrentLevelSignal CurrentLevel { get; set; }
+        [Inject] public ShowCustomAdSignal ShowCustomAd { get; set; }
         [Inject] private ISessionStatistics SessionStatistics { get; set; }
         [Inject] private ILifetimeStatistics LifetimeStatistics { get; set; }
 

@@ -2,14 +2,12 @@ using CalsaLio.Audio;
 using CalsaLio.Audio.API;
 using CalsaLio.Config;
 using CalsaLio.Core.Signals;
-using CalsaLio.Statistics.Commands;
 using CalsaLio.Strange;
 
 namespace CalsaLio.Root
 {
 	/// <summary>
-	/// Binds the game-state signals, the config service and the audio models for every context,
-	/// and the statistics commands to the signals they follow.
+	/// Binds the game-state signals, the config service and the audio models for every context.
 	/// </summary>
 	public class BindCoreCommand : HBindCommand
 	{
@@ -31,12 +29,6 @@ namespace CalsaLio.Root
 
 			injectionBinder.Bind<IAudioSettingsModel>().To<AudioSettingsModel>().ToSingleton().CrossContext();
 			injectionBinder.Bind<IAudioPlayerModel>().To<AudioPlayerModel>().ToSingleton().CrossContext();
-
-			commandBinder.Bind<GameStartSignal>().To<UpdateGamesPlayedCommand>().To<UpdateLastGameStartTimeCommand>();
-			commandBinder.Bind<GameEndSignal>().To<UpdateLastGameDurationCommand>();
-			commandBinder.Bind<GameLostSignal>().To<IncrementDeathsAndLevelsCommand>();
-			commandBinder.Bind<EndLevelSignal>().To<IncrementDeathsAndLevelsCommand>();
-			commandBinder.Bind<CurrentLevelSignal>().To<UpdateCurrentLevelCommand>();
 		}
 	}
 }

@@ -1,3 +1,5 @@
+using CalsaLio.Ads.ContextBinding;
+using CalsaLio.Ads.Implementation.Commands.BannerCommands;
 using CalsaLio.Audio.Commands;
 using CalsaLio.Economy;
 using CalsaLio.Statistics.Commands;
@@ -23,6 +25,9 @@ namespace CalsaLio.Root
 					.To<BindStatisticsCommand>()
 					.To<BindEconomyCommand>()
 					.To<BindWindowsCommand>()
+					.To<BindAdsCommand>()
+					.To<BindAdsProvidersCommand>()
+					.To<BindGameFlowCommand>()
 					.InSequence();
 
 			commandBinder.Bind<HPostContextBindingsSignal>()
@@ -30,6 +35,7 @@ namespace CalsaLio.Root
 					.To<InitGameplayCommand>()
 					.To<UpdateSessionsCountCommand>()
 					.To<InitEconomyCommand>()
+					.To<StartPhaseBannerCommand>()
 					.InSequence();
 		}
 	}

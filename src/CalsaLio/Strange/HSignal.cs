@@ -11,4 +11,9 @@ namespace CalsaLio.Strange
 	/// Base of the framework's signals with one payload value.
 	/// </summary>
 	public class HSignal<T> : Signal<T> { }
+
+	/// <summary>
+	/// Base of the framework's signals with two payload values.
+	/// </summary>
+	public class HSignal<T, U> : Signal<T, U> { }
 }

@@ -1,3 +1,4 @@
+using System;
 using CalsaLio.Ads.API.Data;
 using strange.extensions.mediation.impl;
 using UnityEngine;
@@ -11,9 +12,17 @@ namespace CalsaLio.Ads.Implementation.EditorAds {
         [SerializeField] private Transform      buttonsContainer;
 
         protected override void Awake() {
-            // Destroys its own object as soon as it wakes, so Show and Hide find no live object
-            // after that.
-            Destroy(gameObject);
+            // The test panel is for the editor only; elsewhere it removes itself as it wakes.
+            if (!Application.isEditor) {
+                Destroy(gameObject);
+                return;
+            }
+
+            base.Awake();
+            // One test button for each result an ad can end with.
+            foreach (AdResult result in Enum.GetValues(typeof(AdResult))) {
+                Instantiate(buttonPrefab, buttonsContainer).Result = result;
+            }
         }
 
         public void Show(AdPlacement placement) {

@@ -1,0 +1,7 @@
+namespace CalsaLio.Ads.API.Data {
+    public enum AdResult {
+        Finished,
+        Skipped,
+        Failed
+    }
+}

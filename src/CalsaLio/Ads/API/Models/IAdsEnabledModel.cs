@@ -1,0 +1,12 @@
+namespace CalsaLio.Ads.API.Models {
+    /// <summary>
+    /// The fullscreen and banner ads, with the purchase that removes them.
+    /// </summary>
+    public interface IAdsEnabledModel : IFullscreenAdsModel, IBannerAdsModel {
+        bool AreAdsEnabled { get; }
+        bool AreRewardedAdsEnabled { get; }
+
+        void Init(IFullscreenAdsModel fullscreenAdsModel, IBannerAdsModel bannerAdsModel);
+        void EnableAds(bool isEnabled);
+    }
+}

@@ -49,6 +49,7 @@ public class GameController : GameBehaviour
         gameplay.GameContinue.AddListener(Continue);
         gameplay.GameEnd.AddListener(RecordGalaxyReached);
 
+        gameplay.SetScore(Score);
         TryOfferSkippingGalaxies();
     }
 
@@ -139,6 +140,7 @@ public class GameController : GameBehaviour
     public void IncrementScore(int amount)
     {
         Score += amount;
+        HApi.Gameplay.SetScore(Score);
     }
 
     private void RecordGalaxyReached()

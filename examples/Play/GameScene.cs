@@ -6,6 +6,7 @@ using CalsaLio.Ads.API.Data;
 using CalsaLio.Ads.API.Models;
 using CalsaLio.Ads.Implementation.EditorAds;
 using CalsaLio.Economy.Bonuses.RetentionBonus;
+using CalsaLio.Feedback.API;
 using CalsaLio.Strange;
 using CalsaLio.Root;
 using CalsaLio.Windows;
@@ -85,15 +86,20 @@ namespace Play
             Serialized.Set(bonus, "itemIcon", Node("Icon", bonus.gameObject, true).AddComponent<Image>());
             Serialized.Set(bonus, "rightRosetteTransform", Node("RightRosette", bonus.gameObject, true).transform);
             Serialized.Set(bonus, "leftRosetteTransform", Node("LeftRosette", bonus.gameObject, true).transform);
+            Prefab(bonus);
+            var feedback = Window<FeedbackWindow>(typeof(CloseFeedbackWindowButton));
+            Node("Send", feedback.gameObject, true).AddComponent<SendFeedbackButton>();
+            Prefab(feedback);
         }
 
-        private static T Window<T>() where T : Window
+        private static T Window<T>(Type closeButton = null) where T : Window
         {
             var root = Node(typeof(T).Name, null, true);
-            Node("Close", root, true).AddComponent<CloseWindowButton>();
-            EngineHost.MakePrefab("Windows/" + typeof(T).Name, root);
+            Node("Close", root, true).AddComponent(closeButton ?? typeof(CloseWindowButton));
             return root.AddComponent<T>();
         }
+
+        private static void Prefab(Window window) => EngineHost.MakePrefab("Windows/" + window.GetType().Name, window.gameObject);
 
         private static void SlotPrefab(string path)
         {

@@ -27,6 +27,8 @@ namespace UnityEngine
         }
     }
 
+    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+
     public enum RuntimePlatform { LinuxEditor = 16, LinuxPlayer = 13, Android = 11, IPhonePlayer = 8, WindowsEditor = 7 }
 
     public static class Application
@@ -40,6 +42,9 @@ namespace UnityEngine
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxEditor;
         public static string identifier { get; set; } = "com.example.game";
         public static string persistentDataPath => System.IO.Directory.GetCurrentDirectory();
+
+        public static NetworkReachability internetReachability => System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable()
+            ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
 
         public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
 

@@ -12,8 +12,12 @@ namespace Game.Tests
     /// <summary>A fresh run of the game as the host builds it, in its own working folder.</summary>
     public abstract class SceneTest : IDisposable
     {
+        /// <summary>What the game logs during the test.</summary>
+        protected readonly System.Collections.Generic.List<string> logs = new System.Collections.Generic.List<string>();
+
         protected SceneTest()
         {
+            Application.logMessageReceived += Log;
             EngineHost.Reset();
             Directory.SetCurrentDirectory(Directory.CreateTempSubdirectory().FullName);
             UnityEngine.Random.InitState(7);
@@ -22,7 +26,13 @@ namespace Game.Tests
             EngineHost.RunFrame();
         }
 
-        public void Dispose() => EngineHost.Reset();
+        public void Dispose()
+        {
+            Application.logMessageReceived -= Log;
+            EngineHost.Reset();
+        }
+
+        private void Log(string condition, string stackTrace, LogType type) => logs.Add(condition);
 
         /// <summary>The next run of the game: saved prefs are read again.</summary>
         protected static void Restart()

@@ -2,14 +2,15 @@ using System.Collections.Generic;
 using System.Linq;
 using CalsaLio.Ads.API.Signals;
 using CalsaLio.Core.Signals;
+using CalsaLio.Score;
 using CalsaLio.Statistics.API;
 using UnityEngine;
 
 namespace CalsaLio.API
 {
     /// <summary>
-    /// The game's side of the framework: the game-state signals and the statistics, given by the
-    /// root context, and the game's sounds and music, played on pooled audio sources that follow
+    /// The game's side of the framework: the game-state signals, the statistics and the score,
+    /// given by the root context, and the game's sounds and music, played on pooled audio sources that follow
     /// the audio switches.
     /// </summary>
     public class GameplayPlugin
@@ -33,6 +34,7 @@ namespace CalsaLio.API
         [Inject] public ShowCustomAdSignal ShowCustomAd { get; set; }
         [Inject] private ISessionStatistics SessionStatistics { get; set; }
         [Inject] private ILifetimeStatistics LifetimeStatistics { get; set; }
+        [Inject] private IScoreModel ScoreModel { get; set; }
 
         /// <summary>
         /// Plays the clip on a free source; a null clip gives a free source for the caller to set up.
@@ -88,6 +90,11 @@ namespace CalsaLio.API
         public void SetCurrentStage(int stage)
         {
             SessionStatistics.CurrentStage = stage;
+        }
+
+        public void SetScore(int score)
+        {
+            ScoreModel.SetScore(score);
         }
 
         public void CountTap()

@@ -1,7 +1,10 @@
 using CalsaLio.Ads.ContextBinding;
+using CalsaLio.Analytics;
 using CalsaLio.Ads.Implementation.Commands.BannerCommands;
 using CalsaLio.Audio.Commands;
 using CalsaLio.Economy;
+using CalsaLio.Feedback.ContextBinding;
+using CalsaLio.Firebase;
 using CalsaLio.Statistics.Commands;
 using CalsaLio.Strange;
 using CalsaLio.Windows;
@@ -28,9 +31,12 @@ namespace CalsaLio.Root
 					.To<BindAdsCommand>()
 					.To<BindAdsProvidersCommand>()
 					.To<BindGameFlowCommand>()
+					.To<BindAnalyticsCommand>()
+					.To<BindFeedbackWindowCommand>()
 					.InSequence();
 
 			commandBinder.Bind<HPostContextBindingsSignal>()
+					.To<CreateFirebaseAppCommand>()
 					.To<InitAudioCommand>()
 					.To<InitGameplayCommand>()
 					.To<UpdateSessionsCountCommand>()

@@ -1,0 +1,7 @@
+namespace CalsaLio.Analytics
+{
+    public interface IAnalyticsService
+    {
+        void LogEvent(AnalyticsEvent analyticsEvent);
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace CalsaLio.Database
+{
+    public static class ConnectionMonitor
+    {
+        public static bool IsConnected => Application.internetReachability != NetworkReachability.NotReachable;
+    }
+}

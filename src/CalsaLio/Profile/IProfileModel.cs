@@ -1,0 +1,8 @@
+namespace CalsaLio.Profile
+{
+    public interface IProfileModel
+    {
+        int Avatar { get; }
+        string Nickname { get; }
+    }
+}

@@ -1,0 +1,94 @@
+using System.IO;
+using System.Linq;
+using CalsaLio.Analytics;
+using CalsaLio.Config;
+using CalsaLio.Economy;
+using CalsaLio.Feedback.API;
+using CalsaLio.Firebase;
+using CalsaLio.Windows.Factory;
+using Play;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Analytics events, the Firebase app and the feedback window.</summary>
+    public class AnalyticsTests : SceneTest
+    {
+        [Fact]
+        public void AnEventCarriesThePlayersStateAtTheMomentItIsMade()
+        {
+            Tap(1f);
+            Get<IEconomyModel>().SoftCurrency = 40;
+            var factory = Get<AnalyticsEventFactory>();
+
+            var before = factory.CreateEvent("restart");
+            Get<IEconomyModel>().SoftCurrency = 10;
+            var after = factory.CreateEvent("restart");
+            Get<IAnalyticsService>().LogEvent(after);
+
+            Assert.Equal(new[] { "sku", "id", "id_type", "sessions", "avatar_id", "nickname", "online", "chips", "best_score", "taps",
+                "games", "gifts_claimed", "chips_added", "chips_spent", "rewards", "ads_status", "level", "stage" }, before.Parameters.Select(p => p.Key));
+            Assert.Equal("example-game", before["sku"]);
+            Assert.Equal(HFirebaseAuth.Instance.CurrentUser.UserId, before["id"]);
+            Assert.Equal("anonymous", before["id_type"]);
+            Assert.Equal(1, before["sessions"]);
+            Assert.Equal("Player", before["nickname"]);
+            Assert.Equal(40, before["chips"]);
+            Assert.Equal(10, after["chips"]);
+            Assert.Equal(1, before["best_score"]);
+            Assert.Equal(1f, before["taps"]);
+            Assert.Equal(1, before["games"]);
+            Assert.Equal(40, after["chips_added"]);
+            Assert.Equal(30, after["chips_spent"]);
+            Assert.Equal(true, before["ads_status"]);
+            Assert.Equal(1, before["level"]);
+            Assert.StartsWith("restart sku=example-game", File.ReadAllText("Analytics.log"));
+        }
+
+        [Fact]
+        public void TheFirebaseAppIsMadeOnceFromTheConfigAndABadConfigIsLogged()
+        {
+            var app = HFirebaseApp.Instance;
+            Assert.Equal("example-game", app.Options.ProjectId);
+            Assert.Same(app, HFirebaseDatabase.Instance.App);
+            Assert.NotNull(HFirebaseAuth.Instance.CurrentUser);
+            Restart();
+            Assert.Same(app, HFirebaseApp.Instance);
+            Assert.Contains("[HFirebaseApp] FirebaseApp already exists.", logs);
+
+            HFirebaseApp.Reset();
+            global::Firebase.FirebaseApp.GetInstance(app.Name).Dispose();
+            var config = Get<IConfigService>().GetConfig<FirebaseConfig>();
+            config.production.databaseURL = "not a url";
+            HFirebaseApp.Create(config);
+            Assert.Contains(logs, l => l.StartsWith("[HFirebaseApp] Exception caught System.UriFormatException"));
+            config.production.databaseURL = "https://production.firebase.invalid";
+            HFirebaseApp.Create(config);
+            Assert.NotNull(HFirebaseApp.Instance);
+        }
+
+        [Fact]
+        public void TheFeedbackWindowMailsTheStudioOrClosesAndLogsWhich()
+        {
+            var factory = Get<WindowFactory>();
+            var window = factory.CreateWindow<FeedbackWindow>();
+            window.Show();
+            Assert.Equal("clicked SendFeedbackButton", GameScene.Click("SendFeedbackButton", 0));
+            EngineHost.RunFrame();
+
+            var mail = logs.Single(l => l.StartsWith("OpenURL: mailto:"));
+            Assert.StartsWith("OpenURL: mailto:feedback@studio.example?subject=Feedback%20to%20Game&body=We%20always%20strive", mail);
+            Assert.DoesNotContain(" ", mail.Substring("OpenURL: ".Length));
+            Assert.Contains("[Analytics] feedback", logs);
+            Assert.False(window);
+
+            window = factory.CreateWindow<FeedbackWindow>();
+            window.Show();
+            GameScene.Click("CloseFeedbackWindowButton", 0);
+            EngineHost.RunFrame();
+            Assert.Contains("[Analytics] later", logs);
+            Assert.False(window);
+        }
+    }
+}

@@ -7,6 +7,9 @@ using CalsaLio.Ads.API.Models;
 using CalsaLio.Ads.Implementation.EditorAds;
 using CalsaLio.Economy.Bonuses.RetentionBonus;
 using CalsaLio.Feedback.API;
+using CalsaLio.GDPR.API.Windows;
+using CalsaLio.Settings;
+using CalsaLio.Settings.ClearData;
 using CalsaLio.Strange;
 using CalsaLio.Root;
 using CalsaLio.Windows;
@@ -90,6 +93,46 @@ namespace Play
             var feedback = Window<FeedbackWindow>(typeof(CloseFeedbackWindowButton));
             Node("Send", feedback.gameObject, true).AddComponent<SendFeedbackButton>();
             Prefab(feedback);
+
+            var terms = Window<TermsUpdateWindow>();
+            Serialized.Set(terms, "backButton", Node("Back", terms.gameObject, true).AddComponent<HButton>());
+            Serialized.Set(terms, "buttonPrefab", UIPrefab<HButton>("Button", true));
+            Serialized.Set(terms, "buttonsParent", Node("Buttons", terms.gameObject, true).transform);
+            Prefab(terms);
+
+            var settings = Window<SettingsWindow>();
+            var option = Node("ToggleOption", null, true).AddComponent<ToggleOption>();
+            Serialized.Set(option, "toggleTransform", Node("Toggle", option.gameObject, true).transform);
+            Serialized.Set(option, "image", Node("Icon", option.gameObject, true).AddComponent<Image>());
+            Serialized.Set(option, "text", Node("Label", option.gameObject, true).AddComponent<Text>());
+            EngineHost.MakePrefab("UI/ToggleOption", option.gameObject);
+            var options = Node("Options", settings.gameObject, true).AddComponent<SettingsOptionsContentSpawner>();
+            Serialized.Set(options, "toggleOptionPrefab", option);
+            Serialized.Set(options, "separator", UIPrefab<SettingOptionBase>("Separator"));
+            foreach (var sprite in new[] { "soundSprite", "musicSprite", "adsConsentSprite" })
+                Serialized.Set(options, sprite, Resources.Load<Sprite>("Art/Item"));
+            var buttons = Node("Buttons", settings.gameObject, true);
+            var contact = UIPrefab<ContactButton>("ContactButton");
+            Serialized.Set(contact, "url", "https://studio.example/contact");
+            Serialized.Set(buttons.AddComponent<SettingsButtonsCreator>(), "buttonsPrefabs", new List<Transform>
+            {
+                UIPrefab<PrivacyPolicyButton>("PrivacyPolicyButton").transform, contact.transform,
+                UIPrefab<ConfirmClearDataButton>("ConfirmClearDataButton").transform,
+            });
+            JsonUtility.FromJsonOverwrite("{\"defaultVariant\":{\"cellSize\":{\"x\":200,\"y\":100}},\"variants\":[" +
+                "{\"indexes\":\"3\",\"cellSize\":{\"x\":300,\"y\":120},\"spacing\":{\"x\":10,\"y\":10}}," +
+                "{\"indexes\":\"1;2\",\"cellSize\":{\"x\":400,\"y\":120}}]}", buttons.AddComponent<GridLayoutVariants>());
+            Prefab(settings);
+        }
+
+        /// <summary>A UI prefab of one component, under UI/, with a label when asked.</summary>
+        private static T UIPrefab<T>(string name, bool label = false) where T : Component
+        {
+            var root = Node(name, null, true);
+            if (label) Node("Label", root, true).AddComponent<Text>();
+            var component = root.AddComponent<T>();
+            EngineHost.MakePrefab("UI/" + name, root);
+            return component;
         }
 
         private static T Window<T>(Type closeButton = null) where T : Window

@@ -5,6 +5,7 @@ using CalsaLio.Audio.Commands;
 using CalsaLio.Economy;
 using CalsaLio.Feedback.ContextBinding;
 using CalsaLio.Firebase;
+using CalsaLio.Settings;
 using CalsaLio.Statistics.Commands;
 using CalsaLio.Strange;
 using CalsaLio.Windows;
@@ -33,6 +34,7 @@ namespace CalsaLio.Root
 					.To<BindGameFlowCommand>()
 					.To<BindAnalyticsCommand>()
 					.To<BindFeedbackWindowCommand>()
+					.To<BindSettingsCommand>()
 					.InSequence();
 
 			commandBinder.Bind<HPostContextBindingsSignal>()

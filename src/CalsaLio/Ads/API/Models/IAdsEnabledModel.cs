@@ -7,6 +7,11 @@ namespace CalsaLio.Ads.API.Models {
         bool AreRewardedAdsEnabled { get; }
 
         void Init(IFullscreenAdsModel fullscreenAdsModel, IBannerAdsModel bannerAdsModel);
+
+        /// <summary>
+        /// Passes the consent to both the fullscreen and the banner ads.
+        /// </summary>
+        new void SetConsent(bool consent);
         void EnableAds(bool isEnabled);
     }
 }

@@ -5,7 +5,12 @@ using strange.extensions.mediation.impl;
 using CalsaLio.Ads.API.Data;
 using CalsaLio.Ads.API.Models;
 using CalsaLio.Ads.Implementation.EditorAds;
+using CalsaLio.Economy;
+using CalsaLio.Economy.Bonuses.Currency;
 using CalsaLio.Economy.Bonuses.RetentionBonus;
+using CalsaLio.Economy.Currency;
+using CalsaLio.Economy.Customization;
+using CalsaLio.GameplayUI.Currency;
 using CalsaLio.Feedback.API;
 using CalsaLio.GDPR.API.Windows;
 using CalsaLio.Settings;
@@ -56,6 +61,7 @@ namespace Play
             EngineHost.RegisterResource("Art/Planet", BlankSprite(128, 128));
             EngineHost.RegisterResource("Art/Background", BlankSprite(1080, 1920));
             EngineHost.RegisterResource("Art/Item", BlankSprite(64, 64));
+            EngineHost.RegisterResource("Art/Coin", BlankSprite(32, 32));
             foreach (var effect in new[] { "Reach", "Death", "Reborn", "ShieldBreak", "EnemyDeath" })
             {
                 var root = Node(effect);
@@ -123,6 +129,27 @@ namespace Play
                 "{\"indexes\":\"3\",\"cellSize\":{\"x\":300,\"y\":120},\"spacing\":{\"x\":10,\"y\":10}}," +
                 "{\"indexes\":\"1;2\",\"cellSize\":{\"x\":400,\"y\":120}}]}", buttons.AddComponent<GridLayoutVariants>());
             Prefab(settings);
+
+            var shop = Window<CustomizationWindow>();
+            var header = Node("Header", shop.gameObject, true);
+            Node("Balance", header, true).AddComponent<SoftCurrencyView>();
+            Node("Coin", header, true).AddComponent<SoftCurrencyIcon>();
+            Node("CurrencyBonus", header, true).AddComponent<CurrencyBonusButton>();
+            shop.listTransform = Node("List", shop.gameObject, true).transform;
+            shop.breakingLinePrefab = UIPrefab<Image>("Line").gameObject;
+            var item = Node("ItemButton", null, true).AddComponent<CustomizationItemButton>();
+            var description = Node("Description", item.gameObject, true);
+            var price = Node("Price", description, true);
+            Serialized.Set(item, "itemDescriptionParent", description);
+            Serialized.Set(item, "itemIcon", Node("Icon", description, true).AddComponent<Image>());
+            Serialized.Set(item, "priceGroup", price);
+            Serialized.Set(item, "priceField", Node("Amount", price, true).AddComponent<Text>());
+            Serialized.Set(item, "currentlyActiveSign", Node("Worn", item.gameObject, true));
+            Serialized.Set(item, "retentionBonusParent", Node("Bonus", item.gameObject, true));
+            EngineHost.MakePrefab("UI/ItemButton", item.gameObject);
+            shop.itemsCategoryPrefab = UIPrefab<CustomizationCategoryView>("Category");
+            shop.itemsCategoryPrefab.itemButtonPrefab = item;
+            Prefab(shop);
         }
 
         /// <summary>A UI prefab of one component, under UI/, with a label when asked.</summary>
@@ -301,7 +328,8 @@ namespace Play
                 .Where(s => s.isPlaying && !s.loop).Select(s => s.clip.name) ?? new string[0];
             var adPanel = Object.FindObjectOfType<EditorAdView>();
             var ad = adPanel ? " | test ad " + adPanel.GetComponentInChildren<EditorAdButton>().Placement : "";
-            return $"score {game.Score} | galaxy {slot.GalaxyNumber} planet {slot.PlanetIndex} | combo x{player.ComboCount} | " +
+            var currency = HContext.GetContext<RootContext>().injectionBinder.GetInstance<IEconomyModel>().SoftCurrency;
+            return $"score {game.Score} | currency {currency} | galaxy {slot.GalaxyNumber} planet {slot.PlanetIndex} | combo x{player.ComboCount} | " +
                    $"shield {player.ShieldCount} | started {YesNo(game.IsGameStarted)} paused {YesNo(game.IsPaused)} lost {YesNo(game.IsLost)} | " +
                    $"popups [{string.Join(", ", popups)}] | sounds [{string.Join(", ", sounds)}]" + ad;
         }

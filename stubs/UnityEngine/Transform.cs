@@ -125,11 +125,16 @@ namespace UnityEngine
             if (wasActive != gameObject.activeInHierarchy) Scene.OnActiveInHierarchyChanged(gameObject, !wasActive);
         }
 
-        public Transform Find(string childName)
+        /// <summary>A child by name, or a descendant by a path of names such as "a/b".</summary>
+        public Transform Find(string path)
         {
-            foreach (var child in children)
-                if (child.name == childName) return child;
-            return null;
+            var found = this;
+            foreach (var name in path.Split('/'))
+            {
+                found = found.children.Find(child => child.name == name);
+                if (found == null) return null;
+            }
+            return found;
         }
 
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();

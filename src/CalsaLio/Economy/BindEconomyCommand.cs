@@ -1,3 +1,5 @@
+using CalsaLio.Economy.Bonuses.Api;
+using CalsaLio.Economy.Bonuses.RetentionBonus;
 using CalsaLio.Economy.Currency;
 using CalsaLio.Economy.Customization;
 using CalsaLio.Strange;
@@ -5,7 +7,7 @@ using CalsaLio.Strange;
 namespace CalsaLio.Economy
 {
     /// <summary>
-    /// Binds the economy model and its signals for every context.
+    /// Binds the economy and retention bonus models and their signals for every context.
     /// </summary>
     public class BindEconomyCommand : HBindCommand
     {
@@ -16,6 +18,9 @@ namespace CalsaLio.Economy
             injectionBinder.Bind<OnCustomizationActivatedSignal>().ToSingleton().CrossContext();
             injectionBinder.Bind<OnCustomizationUnlockFailedSignal>().ToSingleton().CrossContext();
             injectionBinder.Bind<IEconomyModel>().To<EconomyModel>().ToSingleton().CrossContext();
+            injectionBinder.Bind<RetentionBonusTimerUpdateSignal>().ToSingleton().CrossContext();
+            injectionBinder.Bind<RetentionBonusChangedSignal>().ToSingleton().CrossContext();
+            injectionBinder.Bind<IRetentionBonusModel>().Bind<IBonusesModel>().To<RetentionBonusModel>().ToSingleton().CrossContext();
         }
     }
 }

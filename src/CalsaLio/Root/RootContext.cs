@@ -3,6 +3,9 @@ using CalsaLio.Analytics;
 using CalsaLio.Ads.Implementation.Commands.BannerCommands;
 using CalsaLio.Audio.Commands;
 using CalsaLio.Economy;
+using CalsaLio.Economy.Bonuses.Currency.Commands;
+using CalsaLio.Economy.Bonuses.RetentionBonus;
+using CalsaLio.Economy.Customization;
 using CalsaLio.Feedback.ContextBinding;
 using CalsaLio.Firebase;
 using CalsaLio.Settings;
@@ -35,6 +38,8 @@ namespace CalsaLio.Root
 					.To<BindAnalyticsCommand>()
 					.To<BindFeedbackWindowCommand>()
 					.To<BindSettingsCommand>()
+					.To<BindCurrencyViewsCommand>()
+					.To<BindCustomizationCommand>()
 					.InSequence();
 
 			commandBinder.Bind<HPostContextBindingsSignal>()
@@ -43,6 +48,7 @@ namespace CalsaLio.Root
 					.To<InitGameplayCommand>()
 					.To<UpdateSessionsCountCommand>()
 					.To<InitEconomyCommand>()
+					.To<InitRetentionBonusCommand>()
 					.To<StartPhaseBannerCommand>()
 					.InSequence();
 		}

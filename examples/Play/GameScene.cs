@@ -10,7 +10,21 @@ using CalsaLio.Economy.Bonuses.Currency;
 using CalsaLio.Economy.Bonuses.RetentionBonus;
 using CalsaLio.Economy.Currency;
 using CalsaLio.Economy.Customization;
+using CalsaLio.GameplayUI;
+using CalsaLio.GameplayUI.BottomMenu;
+using CalsaLio.GameplayUI.Continue;
+using CalsaLio.GameplayUI.CrossPromo.Implementation;
 using CalsaLio.GameplayUI.Currency;
+using CalsaLio.GameplayUI.Leaderboards;
+using CalsaLio.GameplayUI.Rater.API;
+using CalsaLio.GameplayUI.RedirectLinks;
+using CalsaLio.GameplayUI.Score;
+using CalsaLio.GameplayUI.TopBar;
+using CalsaLio.Leaderboards;
+using CalsaLio.LetterCollection.Implementation.View.Buttons;
+using CalsaLio.Quit;
+using CalsaLio.Utils;
+using CalsaLio.Utils.UI;
 using CalsaLio.Feedback.API;
 using CalsaLio.GDPR.API.Windows;
 using CalsaLio.Settings;
@@ -150,6 +164,12 @@ namespace Play
             shop.itemsCategoryPrefab = UIPrefab<CustomizationCategoryView>("Category");
             shop.itemsCategoryPrefab.itemButtonPrefab = item;
             Prefab(shop);
+
+            Prefab(Window<LeaderboardWindow>());
+            var quit = Window<QuitWindow>();
+            Serialized.Set(quit, "quitButton", Node("Quit", quit.gameObject, true).AddComponent<Button>());
+            Prefab(quit);
+            EngineHost.RegisterResource("Fonts/Main", new Font("Main"));
         }
 
         /// <summary>A UI prefab of one component, under UI/, with a label when asked.</summary>
@@ -211,7 +231,7 @@ namespace Play
                 Serialized.Set(adView, "buttonsContainer", Node("Buttons", adPanel, true).transform);
                 root.SetActive(true);
             }
-            Node("GameplayUI", null, true).SetActive(true);
+            BuildGameplayUI();
 
             var map = Node("Map");
             Serialized.Set(map.AddComponent<MapController>(), "_normalSlotPrefab", Resources.Load<Slot>("Prefabs/Planet"));
@@ -317,6 +337,53 @@ namespace Play
             canvas.SetActive(true);
         }
 
+        /// <summary>The gameplay UI context's view with the views it mediates.</summary>
+        private static void BuildGameplayUI()
+        {
+            var ui = Node("GameplayUI", null, true);
+            ui.AddComponent<GameplayUIContextView>();
+            ui.AddComponent<PauseManager>();
+
+            var top = Node("TopBar", ui, true);
+            Node("TopBarBackground", top, true).AddComponent<Image>().gameObject.AddComponent<UIColor>();
+            Node("Level", top, true).AddComponent<LevelView>().gameObject.AddComponent<UIFont>();
+            Node("Score", top, true).AddComponent<ScoreView>();
+            Serialized.Set(Node("BestScore", top, true).AddComponent<ScoreView>(), "isBest", true);
+            Node("Currency", top, true).AddComponent<SoftCurrencyView>();
+            Node("CurrencyIcon", top, true).AddComponent<SoftCurrencyIcon>();
+            foreach (var button in new[] { typeof(PauseButton), typeof(QuitButton), typeof(LeaderboardButton) })
+                Node(button.Name, top, true).AddComponent(button);
+
+            var bottom = Node("BottomArea", ui, true);
+            bottom.AddComponent<VerticalPositionChanger>();
+            var menu = Node("BottomMenu", bottom, true).AddComponent<BottomMenuView>();
+            var customization = MenuButton<CustomizationButton>(menu);
+            var settings = MenuButton<SettingsButton>(menu);
+            var continueButton = MenuButton<ContinueButton>(menu);
+            Serialized.Set(continueButton, "timer", Node("Timer", continueButton.gameObject, true).AddComponent<Image>());
+            Serialized.Set(menu, "startButtons", new List<BottomMenuButton> { customization, settings, MenuButton<RemoveAdsBottomButton>(menu) });
+            Serialized.Set(menu, "pauseButtons", new List<BottomMenuButton> { MenuButton<ResumeButton>(menu), MenuButton<RestartButton>(menu), settings });
+            Serialized.Set(menu, "continueButtons", new List<BottomMenuButton> { continueButton, MenuButton<SkipContinueButton>(menu) });
+            Serialized.Set(menu, "resultButtons", new List<BottomMenuButton> { MenuButton<ReplayButton>(menu), customization, settings });
+
+            var timer = Node("RetentionBonusTimer", bottom, true).AddComponent<RetentionBonusTimerView>();
+            Serialized.Set(timer, "timerField", Node("Time", timer.gameObject, true).AddComponent<TimerField>());
+            foreach (var button in new[] { typeof(CurrencyBonusButton), typeof(RaterButton), typeof(LettersButton) })
+                Node(button.Name, bottom, true).AddComponent(button);
+            Serialized.Set(Node("RedirectLinkButton", bottom, true).AddComponent<RedirectLinkButton>(), "url", "https://studio.example/games");
+            var promo = Node("CrossPromoButton", bottom, true).AddComponent<CrossPromoButton>();
+            var destination = Node("PromoDestination", bottom, true).transform;
+            destination.localPosition = new Vector3(300, 0);
+            Serialized.Set(promo, "destination", destination);
+            Serialized.Set(promo, "promotedGameImage", Node("Icon", promo.gameObject, true).AddComponent<Image>());
+
+            ui.SetActive(true);
+        }
+
+        /// <summary>A bottom menu button, under an anchor of its own that it shows and hides.</summary>
+        private static T MenuButton<T>(BottomMenuView menu) where T : BottomMenuButton =>
+            Node(typeof(T).Name, Node(typeof(T).Name + "Anchor", menu.gameObject, true), true).AddComponent<T>();
+
         /// <summary>One line of the game's state, for the host's state command.</summary>
         public static string Describe()
         {
@@ -331,14 +398,11 @@ namespace Play
             var currency = HContext.GetContext<RootContext>().injectionBinder.GetInstance<IEconomyModel>().SoftCurrency;
             return $"score {game.Score} | currency {currency} | galaxy {slot.GalaxyNumber} planet {slot.PlanetIndex} | combo x{player.ComboCount} | " +
                    $"shield {player.ShieldCount} | started {YesNo(game.IsGameStarted)} paused {YesNo(game.IsPaused)} lost {YesNo(game.IsLost)} | " +
-                   $"popups [{string.Join(", ", popups)}] | sounds [{string.Join(", ", sounds)}]" + ad;
+                   $"popups [{string.Join(", ", popups)}] | sounds [{string.Join(", ", sounds)}]" + ad +
+                   $" | buttons [{string.Join(", ", Object.FindObjectsOfType<HButton>().Where(b => b.MyButton.interactable).Select(b => b.GetType().Name).Distinct())}]";
         }
 
         private static string YesNo(bool value) => value ? "yes" : "no";
-
-        /// <summary>Asks for the continue ad, as the continue button does.</summary>
-        public static void AskToContinue() =>
-            HContext.GetContext<RootContext>().injectionBinder.GetInstance<IAdsEnabledModel>().TryShowAd(AdPlacement.Continue);
 
         /// <summary>
         /// Clicks the n-th active button or toggle of that view type, as a finger would; says what

@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using CalsaLio.API;
 using UnityEngine;
 
 namespace Play
@@ -17,7 +16,7 @@ namespace Play
             GameScene.RunOn(platform >= 0 && platform + 1 < args.Length ? args[platform + 1] : "editor");
             GameScene.Load();
             EngineHost.RunFrame();
-            Console.WriteLine("Commands: tap, wait <seconds>, state, click <View> [n], pause, resume, restart, continue, quit");
+            Console.WriteLine("Commands: tap, wait <seconds>, state, click <View> [n], focus on|off, quit");
             string line;
             while ((line = Console.ReadLine()) != null)
             {
@@ -47,18 +46,8 @@ namespace Play
                     case "state":
                         Console.WriteLine(GameScene.Describe());
                         break;
-                    case "pause":
-                        HApi.Gameplay.GamePause.Dispatch();
-                        break;
-                    case "resume":
-                        HApi.Gameplay.GameResume.Dispatch();
-                        break;
-                    case "restart":
-                        HApi.Gameplay.GameRestart.Dispatch();
-                        EngineHost.RunFrame();
-                        break;
-                    case "continue":
-                        GameScene.AskToContinue();
+                    case "focus":
+                        EngineHost.Focus(words.Length > 1 && words[1] == "on");
                         EngineHost.RunFrame();
                         break;
                     case "quit":

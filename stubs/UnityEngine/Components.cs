@@ -84,6 +84,23 @@ namespace UnityEngine
             this.width = width;
             this.height = height;
         }
+
+        /// <summary>Takes the size of a PNG image; nothing else of it is kept.</summary>
+        public bool LoadImage(byte[] data)
+        {
+            if (data == null || data.Length < 24 || data[1] != 'P' || data[2] != 'N' || data[3] != 'G') return false;
+            width = data[16] << 24 | data[17] << 16 | data[18] << 8 | data[19];
+            height = data[20] << 24 | data[21] << 16 | data[22] << 8 | data[23];
+            return true;
+        }
+    }
+
+    public sealed class Font : Object
+    {
+        public Font(string name)
+        {
+            this.name = name;
+        }
     }
 
     public sealed class Sprite : Object

@@ -23,6 +23,9 @@ namespace UnityEngine
         /// <summary>A touch that begins on the next frame.</summary>
         public static void Tap() => tapPending = true;
 
+        /// <summary>The application gains or loses the focus, as when the player switches apps.</summary>
+        public static void Focus(bool hasFocus) => Scene.Broadcast("OnApplicationFocus", hasFocus);
+
         /// <summary>Makes a built object tree a prefab asset, loadable under the resource path.</summary>
         public static GameObject MakePrefab(string path, GameObject root)
         {

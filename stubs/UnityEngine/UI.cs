@@ -119,6 +119,7 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         public string text = string.Empty;
+        public Font font;
     }
 
     public class Selectable : UIBehaviour

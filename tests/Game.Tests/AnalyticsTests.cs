@@ -43,7 +43,7 @@ namespace Game.Tests
             Assert.Equal(30, after["chips_spent"]);
             Assert.Equal(true, before["ads_status"]);
             Assert.Equal(1, before["level"]);
-            Assert.StartsWith("restart sku=example-game", File.ReadAllText("Analytics.log"));
+            Assert.Contains("\nrestart sku=example-game", File.ReadAllText("Analytics.log"));
         }
 
         [Fact]

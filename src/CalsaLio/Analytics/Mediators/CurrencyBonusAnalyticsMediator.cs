@@ -1,0 +1,7 @@
+namespace CalsaLio.Analytics.Mediators
+{
+    public class CurrencyBonusAnalyticsMediator : ButtonAnalyticsMediatorBase
+    {
+        protected override string EventName => "currency_bonus";
+    }
+}

@@ -1,0 +1,7 @@
+namespace CalsaLio.Analytics.Mediators
+{
+    public class CustomizationButtonAnalyticsMediator : ButtonAnalyticsMediatorBase
+    {
+        protected override string EventName => "customization";
+    }
+}

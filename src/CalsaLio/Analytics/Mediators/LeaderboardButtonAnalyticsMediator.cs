@@ -1,0 +1,7 @@
+namespace CalsaLio.Analytics.Mediators
+{
+    public class LeaderboardButtonAnalyticsMediator : ButtonAnalyticsMediatorBase
+    {
+        protected override string EventName => "leaderboards";
+    }
+}

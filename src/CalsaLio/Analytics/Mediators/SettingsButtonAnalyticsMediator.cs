@@ -1,0 +1,7 @@
+namespace CalsaLio.Analytics.Mediators
+{
+    public class SettingsButtonAnalyticsMediator : ButtonAnalyticsMediatorBase
+    {
+        protected override string EventName => "settings";
+    }
+}

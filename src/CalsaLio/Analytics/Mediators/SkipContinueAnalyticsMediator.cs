@@ -1,0 +1,7 @@
+namespace CalsaLio.Analytics.Mediators
+{
+    public class SkipContinueAnalyticsMediator : ButtonAnalyticsMediatorBase
+    {
+        protected override string EventName => "skip_continue";
+    }
+}

@@ -1,0 +1,12 @@
+using CalsaLio.Core.Signals;
+using CalsaLio.Strange;
+
+namespace CalsaLio.GameplayUI.BottomMenu
+{
+    public class ReplayButtonMediator : HButtonMediator<ReplayButton>
+    {
+        [Inject] private GameRestartSignal gameRestart;
+
+        protected override void OnClick() => gameRestart.Dispatch();
+    }
+}

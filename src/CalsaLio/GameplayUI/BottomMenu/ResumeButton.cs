@@ -1,0 +1,7 @@
+namespace CalsaLio.GameplayUI.BottomMenu
+{
+    /// <summary>
+    /// Goes on with a paused game.
+    /// </summary>
+    public class ResumeButton : BottomMenuButton { }
+}

@@ -1,0 +1,7 @@
+namespace CalsaLio.GameplayUI.BottomMenu
+{
+    /// <summary>
+    /// Opens the settings window.
+    /// </summary>
+    public class SettingsButton : BottomMenuButton { }
+}

@@ -1,0 +1,13 @@
+using CalsaLio.Strange;
+
+namespace CalsaLio.GameplayUI.Score
+{
+    public class BindScoreViewsCommand : HBindCommand
+    {
+        public override void Execute()
+        {
+            mediationBinder.BindView<ScoreView>()
+                .ToMediator<ScoreViewMediator>();
+        }
+    }
+}

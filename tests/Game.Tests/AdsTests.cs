@@ -18,17 +18,6 @@ namespace Game.Tests
     /// <summary>The ads as the root context makes them: the editor's test panel, or MoPub on a device.</summary>
     public class AdsTests : SceneTest
     {
-        /// <summary>Jumps into an enemy, twice when a shield takes the first hit.</summary>
-        private static void Die()
-        {
-            for (int jump = 0; jump < 2 && !GameController.Ref.IsLost; jump++)
-            {
-                ClearEnemies();
-                Spawn("Prefabs/EnemySmall", OnPath(0));
-                Tap(0.3f);
-            }
-        }
-
         /// <summary>The placement the editor's test panel shows, or null while it is closed.</summary>
         private static AdPlacement? TestAd()
         {

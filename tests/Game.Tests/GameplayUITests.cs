@@ -34,17 +34,6 @@ namespace Game.Tests
             return result;
         }
 
-        /// <summary>Jumps into an enemy, twice when a shield takes the first hit.</summary>
-        private static void Die()
-        {
-            for (int jump = 0; jump < 2 && !GameController.Ref.IsLost; jump++)
-            {
-                ClearEnemies();
-                Spawn("Prefabs/EnemySmall", OnPath(0));
-                Tap(0.6f);
-            }
-        }
-
         [Fact]
         public void TheBottomMenuFollowsTheGameAndItsButtonsDoTheirJobs()
         {
@@ -66,7 +55,7 @@ namespace Game.Tests
             Click("ResumeButton");
             Assert.False(GameController.Ref.IsPaused);
 
-            Die();
+            Die(0.6f);
             Assert.Contains("Continue", Buttons());
             Click("SkipContinueButton");
             Assert.Contains("Replay", Buttons());
@@ -89,7 +78,7 @@ namespace Game.Tests
             foreach (var game in Get<CalsaLio.Config.IConfigService>().GetConfig<CrossPromoConfig>().Games)
                 Serialized.Set(game, "iconUrl", new Uri(icon).AbsoluteUri);
             Tap(0.6f);
-            Die();
+            Die(0.6f);
             Click("SkipContinueButton");
             Click("ReplayButton");
             Wait(2f);
@@ -111,10 +100,10 @@ namespace Game.Tests
             Tap(0.6f);
             Click("PauseButton");
             Click("RestartButton");
-            Die();
+            Die(0.6f);
             Click("ContinueButton");
             GameScene.Click("EditorAdButton", 0);
-            Die();
+            Die(0.6f);
             Click("SkipContinueButton");
 
             var events = File.ReadAllLines("Analytics.log").Select(l => l.Split(' ')[0]).ToArray();

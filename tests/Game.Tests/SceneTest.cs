@@ -66,6 +66,17 @@ namespace Game.Tests
             return (from + to) / 2 + new Vector3(-direction.y, direction.x) * sideways;
         }
 
+        /// <summary>Jumps into an enemy, twice when a shield takes the first hit.</summary>
+        protected static void Die(float wait = 0.3f)
+        {
+            for (int jump = 0; jump < 2 && !GameController.Ref.IsLost; jump++)
+            {
+                ClearEnemies();
+                Spawn("Prefabs/EnemySmall", OnPath(0));
+                Tap(wait);
+            }
+        }
+
         protected static Enemy Spawn(string prefab, Vector3 position) =>
             Object.Instantiate(Resources.Load<Enemy>(prefab), position, Quaternion.identity);
 

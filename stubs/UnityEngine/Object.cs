@@ -170,7 +170,7 @@ namespace UnityEngine
                     bool engineType = t.Assembly == typeof(Object).Assembly;
                     foreach (var field in t.GetFields(flags))
                     {
-                        if (field.IsNotSerialized || field.IsInitOnly && !engineType) continue;
+                        if (field.IsDefined(typeof(NonSerializedAttribute), false) || field.IsInitOnly && !engineType) continue;
                         if (typeof(Delegate).IsAssignableFrom(field.FieldType)) continue;
                         if (!engineType && !field.IsPublic && !field.IsDefined(typeof(SerializeField), false)) continue;
                         if (!engineType && !IsSerializableType(field.FieldType)) continue;
@@ -187,7 +187,7 @@ namespace UnityEngine
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return IsSerializableType(type.GetGenericArguments()[0]);
             if (type.IsPrimitive || type.IsEnum || type == typeof(string) || typeof(Object).IsAssignableFrom(type)) return true;
             if (type.IsGenericType || type.IsAbstract || type.IsInterface) return false;
-            return type.IsSerializable || type.Assembly == typeof(Object).Assembly && type.IsValueType;
+            return type.IsDefined(typeof(SerializableAttribute), false) || type.Assembly == typeof(Object).Assembly && type.IsValueType;
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using CalsaLio.Ads.API.Data;
 using CalsaLio.Ads.Implementation.EditorAds;
 using CalsaLio.Economy;
 using CalsaLio.Economy.Bonuses.Currency;
@@ -382,6 +383,13 @@ namespace Play
         private static T MenuButton<T>(BottomMenuView menu) where T : BottomMenuButton =>
             Node(typeof(T).Name, Node(typeof(T).Name + "Anchor", menu.gameObject, true), true).AddComponent<T>();
 
+        /// <summary>The placement the editor's test ad panel shows, or null while it is closed.</summary>
+        public static AdPlacement? TestAd()
+        {
+            var panel = Object.FindObjectOfType<EditorAdView>();
+            return panel ? panel.GetComponentInChildren<EditorAdButton>().Placement : (AdPlacement?)null;
+        }
+
         /// <summary>One line of the game's state, for the host's state command.</summary>
         public static string Describe()
         {
@@ -391,8 +399,8 @@ namespace Play
             var popups = Object.FindObjectOfType<Popups>().GetComponentsInChildren<Text>().Select(t => t.text);
             var sounds = GameObject.Find("Audio sources")?.GetComponents<AudioSource>()
                 .Where(s => s.isPlaying && !s.loop).Select(s => s.clip.name) ?? new string[0];
-            var adPanel = Object.FindObjectOfType<EditorAdView>();
-            var ad = adPanel ? " | test ad " + adPanel.GetComponentInChildren<EditorAdButton>().Placement : "";
+            var testAd = TestAd();
+            var ad = testAd != null ? " | test ad " + testAd : "";
             var currency = HContext.GetContext<RootContext>().injectionBinder.GetInstance<IEconomyModel>().SoftCurrency;
             return $"score {game.Score} | currency {currency} | galaxy {slot.GalaxyNumber} planet {slot.PlanetIndex} | combo x{player.ComboCount} | " +
                    $"shield {player.ShieldCount} | started {YesNo(game.IsGameStarted)} paused {YesNo(game.IsPaused)} lost {YesNo(game.IsLost)} | " +

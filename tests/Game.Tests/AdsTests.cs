@@ -11,20 +11,12 @@ using CalsaLio.Statistics.API;
 using Play;
 using UnityEngine;
 using Xunit;
-using Object = UnityEngine.Object;
 
 namespace Game.Tests
 {
     /// <summary>The ads as the root context makes them: the editor's test panel, or MoPub on a device.</summary>
     public class AdsTests : SceneTest
     {
-        /// <summary>The placement the editor's test panel shows, or null while it is closed.</summary>
-        private static AdPlacement? TestAd()
-        {
-            var panel = Object.FindObjectOfType<CalsaLio.Ads.Implementation.EditorAds.EditorAdView>();
-            return panel ? panel.GetComponentInChildren<CalsaLio.Ads.Implementation.EditorAds.EditorAdButton>().Placement : (AdPlacement?)null;
-        }
-
         private static void Answer(string result) => GameScene.Click("EditorAdButton", new[] { "Finished", "Skipped", "Failed" }.ToList().IndexOf(result));
 
         private static void SkipContinue()
@@ -38,28 +30,28 @@ namespace Game.Tests
         public void DeathInterstitialsFollowThePacingAndTheirSwitch()
         {
             Die();
-            Assert.Null(TestAd());
+            Assert.Null(GameScene.TestAd());
             SkipContinue();
 
             Wait(30f);
             Die();
-            Assert.Equal(AdPlacement.Death, TestAd());
+            Assert.Equal(AdPlacement.Death, GameScene.TestAd());
             Assert.True(Get<ContinueModel>().IsTimerStopped);
             Answer("Finished");
-            Assert.Null(TestAd());
+            Assert.Null(GameScene.TestAd());
             Assert.False(Get<ContinueModel>().IsTimerStopped);
             Assert.Equal(1, Get<ILifetimeStatistics>().AdsDisplayedCount);
             SkipContinue();
 
             Wait(50f);
             Die();
-            Assert.Null(TestAd());
+            Assert.Null(GameScene.TestAd());
             SkipContinue();
             Die();
             SkipContinue();
             Serialized.Set(Get<IConfigService>().GetConfig<InterstitialAdsConfig>(), "isDeathAdEnabled", false);
             Die();
-            Assert.Null(TestAd());
+            Assert.Null(GameScene.TestAd());
         }
 
         [Fact]
@@ -74,7 +66,7 @@ namespace Game.Tests
             Assert.InRange(offer.SecondsLeft, 3.5f, 4.1f);
 
             Get<IAdsEnabledModel>().TryShowAd(AdPlacement.Continue);
-            Assert.Equal(AdPlacement.Continue, TestAd());
+            Assert.Equal(AdPlacement.Continue, GameScene.TestAd());
             Answer("Finished");
             Assert.False(GameController.Ref.IsLost);
             Assert.Equal(0, ended);
@@ -98,7 +90,7 @@ namespace Game.Tests
             PlayerPrefs.SetInt("Game.GalaxiesReached", 9);
             PlayerPrefs.SetInt("Game.BestGalaxy", 4);
             Restart();
-            Assert.Equal(AdPlacement.Custom, TestAd());
+            Assert.Equal(AdPlacement.Custom, GameScene.TestAd());
             Answer("Skipped");
             Assert.False(GameController.Ref.IsGameStarted);
 
@@ -154,10 +146,10 @@ namespace Game.Tests
             Get<OnAdCompleteSignal>().AddListener(r => finished.Add(r.placement));
 
             Assert.True(ads.TryShowAd(AdPlacement.Death));
-            Assert.Null(TestAd());
+            Assert.Null(GameScene.TestAd());
             Assert.Equal(new[] { AdPlacement.Death }, finished);
             Assert.True(ads.TryShowAd(AdPlacement.Currency));
-            Assert.Equal(AdPlacement.Currency, TestAd());
+            Assert.Equal(AdPlacement.Currency, GameScene.TestAd());
         }
     }
 }

@@ -10,8 +10,8 @@ namespace CalsaLio.API
 {
     /// <summary>
     /// The game's side of the framework: the game-state signals, the statistics and the score,
-    /// given by the root context, and the game's sounds and music, played on pooled audio sources that follow
-    /// the audio switches.
+    /// given by the root context, and the game's sounds and music, played on pooled audio sources
+    /// that follow the audio switches.
     /// </summary>
     public class GameplayPlugin
     {

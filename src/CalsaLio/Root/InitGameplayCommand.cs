@@ -4,7 +4,7 @@ using CalsaLio.Strange;
 namespace CalsaLio.Root
 {
 	/// <summary>
-	/// Gives the game its side of the framework: the game-state signals.
+	/// Gives the game its side of the framework: the game-state signals, statistics and score.
 	/// </summary>
 	public class InitGameplayCommand : HCommand
 	{

@@ -33,8 +33,9 @@ namespace CalsaLio.Utils
         private static IEnumerator Download(string url, Action<Sprite> onLoaded)
         {
             var cacheFile = Path.Combine(Application.persistentDataPath, "ImageCache", Hash(url) + ".png");
+            var isCached = File.Exists(cacheFile);
             var uri = new Uri(url);
-            var bytes = File.Exists(cacheFile) ? Task.FromResult(File.ReadAllBytes(cacheFile))
+            var bytes = isCached ? Task.FromResult(File.ReadAllBytes(cacheFile))
                 : uri.IsFile ? Task.Run(() => File.ReadAllBytes(uri.LocalPath)) : http.GetByteArrayAsync(uri);
             while (!bytes.IsCompleted) yield return null;
 
@@ -45,8 +46,12 @@ namespace CalsaLio.Utils
                 yield break;
             }
 
-            Directory.CreateDirectory(Path.GetDirectoryName(cacheFile));
-            File.WriteAllBytes(cacheFile, bytes.Result);
+            if (!isCached)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(cacheFile));
+                File.WriteAllBytes(cacheFile, bytes.Result);
+            }
+
             var sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
             sprites[url] = sprite;
             onLoaded(sprite);

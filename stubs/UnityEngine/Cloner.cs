@@ -46,7 +46,6 @@ namespace UnityEngine
             var clone = original.transform is RectTransform ? new GameObject(original.name, typeof(RectTransform)) : new GameObject(original.name);
             clone.SetActive(false);
             clone.tag = original.tag;
-            clone.layer = original.layer;
             map[original] = clone;
             map[original.transform] = clone.transform;
             foreach (var component in original.components)

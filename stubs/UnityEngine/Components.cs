@@ -16,7 +16,6 @@ namespace UnityEngine
         public static void LogError(object message) => Write(LogType.Error, message);
         public static void LogException(Exception exception) => Write(LogType.Exception, exception);
         public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
-        public static void LogWarningFormat(string format, params object[] args) => LogWarning(string.Format(format, args));
         public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
 
         private static void Write(LogType type, object message)
@@ -124,12 +123,7 @@ namespace UnityEngine
         public Color color = Color.white;
     }
 
-    public sealed class CanvasGroup : Behaviour
-    {
-        public float alpha = 1f;
-        public bool interactable = true;
-        public bool blocksRaycasts = true;
-    }
+    public sealed class CanvasGroup : Behaviour { }
 
     public sealed class ParticleSystem : Component
     {

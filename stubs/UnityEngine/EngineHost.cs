@@ -97,7 +97,6 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float realtimeSinceStartup => unscaledTime;
         public static float timeScale { get; set; } = 1f;
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static int frameCount { get; private set; }
@@ -299,6 +298,5 @@ namespace UnityEngine.SceneManagement
         /// <summary>The scene is cleared, but for objects kept on load, and built again at the end of the frame.</summary>
         public static void LoadScene(int sceneBuildIndex) => EngineHost.LoadScene();
 
-        public static void LoadScene(string sceneName) => EngineHost.LoadScene();
     }
 }

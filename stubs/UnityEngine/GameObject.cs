@@ -31,7 +31,6 @@ namespace UnityEngine
         public Transform transform { get; internal set; }
         public GameObject gameObject => this;
         public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
         public bool activeSelf => activeSelfValue;
         public bool activeInHierarchy => !destroyed && activeSelfValue && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
@@ -94,8 +93,6 @@ namespace UnityEngine
 
         public static GameObject FindGameObjectWithTag(string tag) => Scene.Snapshot().FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
 
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-
         public static GameObject Find(string name) => Scene.Snapshot().FirstOrDefault(g => g.activeInHierarchy && g.name == name);
     }
 
@@ -155,7 +152,6 @@ namespace UnityEngine
 
         public void StopAllCoroutines() => Coroutines.StopAll(this);
 
-        public static void print(object message) => Debug.Log(message);
     }
 
     public class YieldInstruction { }
@@ -191,16 +187,6 @@ namespace UnityEngine
     }
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public void Reset() { }
-    }
 
     /// <summary>Runs coroutines: until their first yield at once, then in the phases of the frame.</summary>
     internal static class Coroutines
@@ -252,7 +238,6 @@ namespace UnityEngine
                 if (wait is Coroutine inner && !inner.done) continue;
                 if (wait is WaitForSeconds && Time.time < coroutine.resumeTime) continue;
                 if (wait is WaitForSecondsRealtime && Time.unscaledTime < coroutine.resumeTime) continue;
-                if (wait is IEnumerator custom && custom.MoveNext()) continue;
                 Step(coroutine);
             }
         }
@@ -286,7 +271,7 @@ namespace UnityEngine
                     continue;
                 }
                 var current = top.Current;
-                if (current is IEnumerator nested && !(current is CustomYieldInstruction))
+                if (current is IEnumerator nested)
                 {
                     coroutine.stack.Push(nested);
                     continue;

@@ -46,16 +46,11 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Clone(original, parent, null, null, false);
 
-        public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object =>
-            (T)Cloner.Clone(original, parent, null, null, instantiateInWorldSpace);
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
             (T)Cloner.Clone(original, null, position, rotation, true);
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object =>
             (T)Cloner.Clone(original, parent, position, rotation, true);
-
-        public static Object Instantiate(Object original) => Cloner.Clone(original, null, null, null, false);
 
         /// <summary>Destruction happens at the end of the frame, or after the delay in scaled time.</summary>
         public static void Destroy(Object obj, float t = 0f)
@@ -63,8 +58,6 @@ namespace UnityEngine
             if (IsNull(obj)) return;
             Scene.ScheduleDestroy(obj, Time.time + t);
         }
-
-        public static void DestroyImmediate(Object obj) => Scene.DestroyNow(obj);
 
         /// <summary>The root of the object is kept when a scene is loaded.</summary>
         public static void DontDestroyOnLoad(Object target)
@@ -93,9 +86,6 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class HideInInspector : Attribute { }
 
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class CreateAssetMenuAttribute : Attribute

@@ -8,7 +8,6 @@ namespace UnityEngine
 {
     public class Rigidbody2D : Component
     {
-        public float gravityScale = 1f;
         public bool isKinematic;
 
         public Vector2 position

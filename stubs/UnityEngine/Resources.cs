@@ -184,19 +184,11 @@ namespace UnityEngine
         internal static void Unload() => values = null;
 
         public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out var value) ? (int)value : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0f) => Values.TryGetValue(key, out var value) ? (float)value : defaultValue;
         public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out var value) ? (string)value : defaultValue;
         public static bool HasKey(string key) => Values.ContainsKey(key);
 
         public static void SetInt(string key, int value) => Set(key, value);
-        public static void SetFloat(string key, float value) => Set(key, value);
         public static void SetString(string key, string value) => Set(key, value);
-
-        public static void DeleteKey(string key)
-        {
-            Values.Remove(key);
-            Save();
-        }
 
         public static void DeleteAll()
         {

@@ -29,14 +29,6 @@ namespace UnityEngine
         public Transform root => parentRef == null ? this : parentRef.root;
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
-        public int GetSiblingIndex() => parentRef == null ? 0 : parentRef.children.IndexOf(this);
-
-        public void SetAsLastSibling()
-        {
-            if (parentRef == null) return;
-            parentRef.children.Remove(this);
-            parentRef.children.Add(this);
-        }
 
         public Vector3 localPosition
         {
@@ -56,12 +48,6 @@ namespace UnityEngine
             set { localScaleValue = value; Changed(); }
         }
 
-        public Vector3 localEulerAngles
-        {
-            get { return localRotationValue.eulerAngles; }
-            set { localRotation = Quaternion.Euler(value); }
-        }
-
         public Vector3 position
         {
             get { return parentRef == null ? localPositionValue : parentRef.TransformPoint(localPositionValue); }
@@ -74,16 +60,7 @@ namespace UnityEngine
             set { localRotation = parentRef == null ? value : Quaternion.Inverse(parentRef.rotation) * value; }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
-
         public Vector3 lossyScale => parentRef == null ? localScaleValue : Vector3.Scale(parentRef.lossyScale, localScaleValue);
-
-        public Vector3 up => rotation * Vector3.up;
-        public Vector3 right => rotation * Vector3.right;
 
         public Vector3 TransformPoint(Vector3 point) => position + rotation * Vector3.Scale(lossyScale, point);
 
@@ -99,8 +76,6 @@ namespace UnityEngine
         /// <summary>Moves along the object's own axes, as Unity's default Space.Self does.</summary>
         public void Translate(Vector3 translation, Space relativeTo = Space.Self) =>
             position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
-
-        public void Rotate(Vector3 eulers) => localRotation = localRotationValue * Quaternion.Euler(eulers);
 
         public void SetParent(Transform newParent) => SetParent(newParent, true);
 

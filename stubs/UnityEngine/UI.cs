@@ -16,8 +16,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) => listeners.Add(call);
         public void RemoveListener(UnityAction call) => listeners.Remove(call);
-        public void RemoveAllListeners() => listeners.Clear();
-
         public void Invoke()
         {
             foreach (var listener in listeners.ToArray()) listener();
@@ -31,8 +29,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction<T0> call) => listeners.Add(call);
         public void RemoveListener(UnityAction<T0> call) => listeners.Remove(call);
-        public void RemoveAllListeners() => listeners.Clear();
-
         public void Invoke(T0 arg0)
         {
             foreach (var listener in listeners.ToArray()) listener(arg0);
@@ -74,12 +70,6 @@ namespace UnityEngine.UI
         private float Now => fadeUnscaled ? Time.unscaledTime : Time.time;
 
         public float GetAlpha() => fadeDuration <= 0 ? alpha : Mathf.Lerp(fromAlpha, toAlpha, (Now - fadeStart) / fadeDuration);
-
-        public void SetAlpha(float value)
-        {
-            alpha = value;
-            fadeDuration = 0;
-        }
 
         internal void Fade(float target, float duration, bool ignoreTimeScale)
         {

@@ -5,8 +5,8 @@ using CalsaLio.Windows.Factory;
 namespace CalsaLio.Windows
 {
     /// <summary>
-    /// Binds the window factory for every context; it is made here, so windows open under this
-    /// context's view whichever context asks for one.
+    /// Binds the window factory for every context; windows open under this context's view,
+    /// whichever context asks for one.
     /// </summary>
     public class BindWindowsCommand : HBindCommand
     {
@@ -14,7 +14,6 @@ namespace CalsaLio.Windows
         {
             injectionBinder.Bind<IWindowModel>().To<WindowModel>().ToSingleton().CrossContext();
             injectionBinder.Bind<WindowFactory>().ToSingleton().CrossContext();
-            injectionBinder.GetInstance<WindowFactory>();
 
             mediationBinder.BindView<CloseWindowButton>()
                 .ToMediator<CloseWindowButtonMediator>()

@@ -45,12 +45,15 @@ namespace strange.extensions.injector.impl
                 throw new InvalidOperationException("Injection: no binding for type " + type.FullName);
             if (binding.hasValue)
                 return binding.value;
+            // Made by the binder that bound it, so a cross-context binding sees the bindings of the
+            // context that made it, whichever context asks.
+            InjectionBinder owner = binding.owner;
             if (!binding.singleton)
-                return Create(binding.concrete, null);
+                return owner.Create(binding.concrete, null);
             // Kept before its members are injected, so they may point back at it.
-            binding.value = Construct(binding.concrete, null);
+            binding.value = owner.Construct(binding.concrete, null);
             binding.hasValue = true;
-            Inject(binding.value, null);
+            owner.Inject(binding.value, null);
             return binding.value;
         }
 
@@ -158,10 +161,12 @@ namespace strange.extensions.injector.impl
         /// <summary>Set by ToValue, and once a singleton is made.</summary>
         internal bool hasValue;
         internal object value;
+        internal readonly InjectionBinder owner;
         private InjectionBinder binder;
 
         internal InjectionBinding(InjectionBinder binder, Type key)
         {
+            owner = binder;
             this.binder = binder;
             keys.Add(key);
             concrete = key;

@@ -1,13 +1,15 @@
 using System;
 using CalsaLio.API;
+using H.Games.Template.Tutorial;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Holds the state of one game and joins it to the framework's game-state signals: the first
-/// touch starts the game, pause and resume stop and go on, a loss is reported, restart loads a
-/// fresh scene and continue brings the player back at the galaxy's checkpoint. After enough games
-/// it offers the custom ad, which skips the player ahead through the galaxies it usually reaches.
+/// touch starts the game and hides the tap hint, pause and resume stop and go on, a loss is
+/// reported, restart loads a fresh scene and continue brings the player back at the galaxy's
+/// checkpoint. The level is the galaxy being played. After enough games it offers the custom ad,
+/// which skips the player ahead through the galaxies it usually reaches.
 /// </summary>
 public class GameController : GameBehaviour
 {
@@ -19,6 +21,7 @@ public class GameController : GameBehaviour
     private const string BestGalaxyKey = "Game.BestGalaxy";
 
     [SerializeField] private bool _isPlayerImmortal;
+    [SerializeField] private TutorialBehaviour _tutorial;
 
     private int _skipToGalaxy;
 
@@ -50,6 +53,7 @@ public class GameController : GameBehaviour
         gameplay.GameEnd.AddListener(RecordGalaxyReached);
 
         gameplay.SetScore(Score);
+        gameplay.CurrentLevel.Dispatch(MapController.CurrentSlot.GalaxyNumber);
         TryOfferSkippingGalaxies();
     }
 
@@ -76,9 +80,9 @@ public class GameController : GameBehaviour
     private void StartGame()
     {
         IsGameStarted = true;
+        _tutorial.Hide();
         GameStarted();
         HApi.Gameplay.GameStart.Dispatch();
-        HApi.Gameplay.CurrentLevel.Dispatch(MapController.CurrentSlot.GalaxyNumber);
     }
 
     private void Pause()
@@ -127,8 +131,8 @@ public class GameController : GameBehaviour
     {
         AudioManager.Ref.PlaySound(AudioManager.Sound.Checkpoint);
         HApi.Gameplay.EndLevel.Dispatch();
-        HApi.Gameplay.NewLevel.Dispatch();
         HApi.Gameplay.CurrentLevel.Dispatch(MapController.CurrentSlot.GalaxyNumber);
+        HApi.Gameplay.NewLevel.Dispatch();
 
         if (IsSkippingLevels && MapController.CurrentSlot.GalaxyNumber >= _skipToGalaxy)
         {

@@ -28,6 +28,7 @@ using CalsaLio.Settings;
 using CalsaLio.Settings.ClearData;
 using CalsaLio.Strange;
 using CalsaLio.Utils;
+using CalsaLio.Utils.MinMaxRange;
 using CalsaLio.Utils.UI;
 using CalsaLio.Windows;
 using H.Games.Template.Tutorial;
@@ -215,21 +216,18 @@ namespace Play
         }
 
         /// <summary>
-        /// The scene: the root context first, kept across scene loads; the map before the player,
-        /// so the player hears a touch before the game does.
+        /// The scene: the root context first (a loaded scene's root gives way to the one kept); the
+        /// map before the player, so the player hears a touch before the game does.
         /// </summary>
         public static void Build()
         {
-            if (!Object.FindObjectOfType<RootContextView>())
-            {
-                var root = Node("Root");
-                root.AddComponent<RootContextView>();
-                var adPanel = Node("EditorAdView", root, true);
-                var adView = adPanel.AddComponent<EditorAdView>();
-                Serialized.Set(adView, "buttonPrefab", Resources.Load<EditorAdButton>("UI/EditorAdButton"));
-                Serialized.Set(adView, "buttonsContainer", Node("Buttons", adPanel, true).transform);
-                root.SetActive(true);
-            }
+            var root = Node("Root");
+            root.AddComponent<RootContextView>();
+            var adPanel = Node("EditorAdView", root, true);
+            var adView = adPanel.AddComponent<EditorAdView>();
+            Serialized.Set(adView, "buttonPrefab", Resources.Load<EditorAdButton>("UI/EditorAdButton"));
+            Serialized.Set(adView, "buttonsContainer", Node("Buttons", adPanel, true).transform);
+            root.SetActive(true);
             BuildGameplayUI();
 
             var map = Node("Map");
@@ -297,15 +295,16 @@ namespace Play
             {
                 Sound(AudioManager.Sound.Jump, 3), Sound(AudioManager.Sound.Death, 1), Sound(AudioManager.Sound.Rebirth, 1),
                 Sound(AudioManager.Sound.Planet, 2), Sound(AudioManager.Sound.Checkpoint, 1), Sound(AudioManager.Sound.Close, 1),
-                Sound(AudioManager.Sound.Combo, 4), Sound(AudioManager.Sound.ComboLoop, 1), Sound(AudioManager.Sound.ShieldOn, 1),
+                Sound(AudioManager.Sound.Combo, 5), Sound(AudioManager.Sound.ComboLoop, 1, 0f), Sound(AudioManager.Sound.ShieldOn, 1),
                 Sound(AudioManager.Sound.ShieldOff, 1),
             });
             root.SetActive(true);
         }
 
-        private static AudioManager.SoundSetting Sound(AudioManager.Sound sound, int clips) => new AudioManager.SoundSetting
+        private static AudioManager.SoundSetting Sound(AudioManager.Sound sound, int clips, float minVolume = 1f) => new AudioManager.SoundSetting
         {
             Sound = sound,
+            VolumeRange = new MinMaxFloat(minVolume, 1f),
             Clips = Enumerable.Range(1, clips).Select(i => Clip(sound.ToString().ToLowerInvariant() + i, 0.4f)).ToArray(),
         };
 
@@ -330,8 +329,9 @@ namespace Play
             var hand = Node("Hand", hint, true).AddComponent<Image>();
             var label = Node("Label", hint, true).AddComponent<Text>();
             label.text = "Tap to jump";
+            hand.color = label.color = new Color(1, 1, 1, 0);
             Serialized.Set(tutorial, "tutorialComponents", new List<MaskableGraphic> { hand, label });
-            GameController.Ref.GameStarted += tutorial.Hide;
+            Serialized.Set(GameController.Ref, "_tutorial", tutorial);
 
             canvas.SetActive(true);
         }
@@ -397,14 +397,15 @@ namespace Play
             var player = Player.Ref;
             var slot = MapController.Ref.CurrentSlot;
             var popups = Object.FindObjectOfType<Popups>().GetComponentsInChildren<Text>().Select(t => t.text);
-            var sounds = GameObject.Find("Audio sources")?.GetComponents<AudioSource>()
-                .Where(s => s.isPlaying && !s.loop).Select(s => s.clip.name) ?? new string[0];
+            var sources = GameObject.Find("Audio sources")?.GetComponents<AudioSource>().Where(s => s.isPlaying).ToArray() ?? new AudioSource[0];
+            var sounds = sources.Where(s => !s.loop).Select(s => s.clip.name + (s.mute ? " (muted)" : ""));
+            var music = sources.FirstOrDefault(s => s.clip.name == "music");
             var testAd = TestAd();
             var ad = testAd != null ? " | test ad " + testAd : "";
             var currency = HContext.GetContext<RootContext>().injectionBinder.GetInstance<IEconomyModel>().SoftCurrency;
             return $"score {game.Score} | currency {currency} | galaxy {slot.GalaxyNumber} planet {slot.PlanetIndex} | combo x{player.ComboCount} | " +
                    $"shield {player.ShieldCount} | started {YesNo(game.IsGameStarted)} paused {YesNo(game.IsPaused)} lost {YesNo(game.IsLost)} | " +
-                   $"popups [{string.Join(", ", popups)}] | sounds [{string.Join(", ", sounds)}]" + ad +
+                   $"popups [{string.Join(", ", popups)}] | sounds [{string.Join(", ", sounds)}] | music {(music == null ? "none" : music.mute ? "muted" : "on")}" + ad +
                    $" | buttons [{string.Join(", ", Object.FindObjectsOfType<HButton>().Where(b => b.MyButton.interactable).Select(b => b.GetType().Name).Distinct())}]";
         }
 

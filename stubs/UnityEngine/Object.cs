@@ -59,6 +59,8 @@ namespace UnityEngine
             Scene.ScheduleDestroy(obj, Time.time + t);
         }
 
+        public static void DestroyImmediate(Object obj) => Scene.DestroyNow(obj);
+
         /// <summary>The root of the object is kept when a scene is loaded.</summary>
         public static void DontDestroyOnLoad(Object target)
         {

@@ -1,11 +1,14 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using CalsaLio.API;
 using CalsaLio.Audio.API;
 using CalsaLio.Core.Signals;
+using CalsaLio.GameplayUI.TopBar;
 using CalsaLio.Root;
 using CalsaLio.Strange;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -79,7 +82,15 @@ namespace Game.Tests
         {
             var root = HContext.GetContext<RootContext>();
             var player = Player.Ref;
+            for (int restart = 0; restart < 3; restart++)
+            {
+                Tap();
+                HApi.Gameplay.GameRestart.Dispatch();
+                EngineHost.RunFrame();
+            }
+            Record(HApi.Gameplay.GameStart);
             Tap();
+            Assert.Equal(new[] { "GameStart" }, sent);
             HApi.Gameplay.GameRestart.Dispatch();
             EngineHost.RunFrame();
 
@@ -93,8 +104,10 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ACheckpointEndsOneLevelAndBeginsTheNext()
+        public void ACheckpointEndsOneLevelAndBeginsTheNextAndEachEventCarriesItsGalaxy()
         {
+            var level = Object.FindObjectOfType<LevelView>().GetComponent<Text>();
+            Assert.Equal("LEVEL 1", level.text);
             Record(HApi.Gameplay.EndLevel, HApi.Gameplay.NewLevel);
             for (int jump = 0; jump < 5; jump++)
             {
@@ -103,6 +116,14 @@ namespace Game.Tests
             }
 
             Assert.Equal(new[] { "EndLevel", "NewLevel" }, sent);
+            Assert.Equal("LEVEL 2", level.text);
+            HApi.Gameplay.GameRestart.Dispatch();
+            Wait(0.1f);
+            Assert.Equal("LEVEL 1", Object.FindObjectOfType<LevelView>().GetComponent<Text>().text);
+            Tap();
+            var levels = File.ReadAllLines("Analytics.log").Where(l => l.Contains("_level ") || l.StartsWith("game_start "))
+                .Select(l => l.Split(' ')[0] + " " + l.Split(' ').Single(p => p.StartsWith("level=")));
+            Assert.Equal(new[] { "game_start level=1", "end_level level=1", "new_level level=2", "game_start level=1" }, levels);
         }
 
         [Fact]

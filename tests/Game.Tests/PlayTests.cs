@@ -163,7 +163,7 @@ namespace Game.Tests
 
             Time.timeScale = 1;
             Tap(0.2f);
-            Assert.True(hint.activeSelf);
+            Assert.InRange(label.color.a, 0.3f, 0.9f);
             Wait(0.5f);
             Assert.False(hint.activeSelf);
         }

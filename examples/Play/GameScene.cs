@@ -113,6 +113,11 @@ namespace Play
             var feedback = Window<FeedbackWindow>(typeof(CloseFeedbackWindowButton));
             Node("Send", feedback.gameObject, true).AddComponent<SendFeedbackButton>();
             Prefab(feedback);
+            var rate = Window<RateWindow>();
+            Node("Question", rate.gameObject, true).AddComponent<Text>().text = "Do you like the game?";
+            Node("ThumbsUp", rate.gameObject, true).AddComponent<ThumbsUpButton>();
+            Node("ThumbsDown", rate.gameObject, true).AddComponent<ThumbsDownButton>();
+            Prefab(rate);
 
             var terms = Window<TermsUpdateWindow>();
             Serialized.Set(terms, "backButton", Node("Back", terms.gameObject, true).AddComponent<HButton>());

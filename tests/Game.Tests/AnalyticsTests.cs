@@ -5,14 +5,14 @@ using CalsaLio.Config;
 using CalsaLio.Economy;
 using CalsaLio.Feedback.API;
 using CalsaLio.Firebase;
-using CalsaLio.Windows.Factory;
+using CalsaLio.GameplayUI.Rater.API;
 using Play;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Analytics events, the Firebase app and the feedback window.</summary>
+    /// <summary>Analytics events, the Firebase app and the rate and feedback windows.</summary>
     public class AnalyticsTests : SceneTest
     {
         [Fact]
@@ -69,11 +69,15 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheFeedbackWindowMailsTheStudioOrClosesAndLogsWhich()
+        public void TheRateButtonsThumbsDownOpensTheFeedbackWindowWhichMailsTheStudioOrClosesAndLogsWhich()
         {
-            var factory = Get<WindowFactory>();
-            var window = factory.CreateWindow<FeedbackWindow>();
-            window.Show();
+            GameScene.Click("RaterButton", 0);
+            EngineHost.RunFrame();
+            var rate = Object.FindObjectOfType<RateWindow>();
+            Assert.Equal("clicked ThumbsDownButton", GameScene.Click("ThumbsDownButton", 0));
+            EngineHost.RunFrame();
+            Assert.False(rate);
+            var window = Object.FindObjectOfType<FeedbackWindow>();
             Assert.Equal("clicked SendFeedbackButton", GameScene.Click("SendFeedbackButton", 0));
             EngineHost.RunFrame();
 
@@ -83,8 +87,11 @@ namespace Game.Tests
             Assert.Contains("[Analytics] feedback", logs);
             Assert.False(window);
 
-            window = factory.CreateWindow<FeedbackWindow>();
-            window.Show();
+            GameScene.Click("RaterButton", 0);
+            EngineHost.RunFrame();
+            GameScene.Click("ThumbsDownButton", 0);
+            EngineHost.RunFrame();
+            window = Object.FindObjectOfType<FeedbackWindow>();
             GameScene.Click("CloseFeedbackWindowButton", 0);
             EngineHost.RunFrame();
             Assert.Contains("[Analytics] later", logs);

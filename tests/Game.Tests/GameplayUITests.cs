@@ -8,6 +8,7 @@ using CalsaLio.Economy;
 using CalsaLio.Economy.Bonuses.Api;
 using CalsaLio.GameplayUI;
 using CalsaLio.GameplayUI.CrossPromo.API;
+using CalsaLio.GameplayUI.Rater.API;
 using CalsaLio.Leaderboards;
 using CalsaLio.Quit;
 using CalsaLio.Settings;
@@ -123,6 +124,8 @@ namespace Game.Tests
             Assert.Equal("LEVEL 1", GameObject.Find("Level").GetComponent<Text>().text);
             Assert.Equal("Main", GameObject.Find("Level").GetComponent<Text>().font.name);
             Click("RaterButton");
+            Click("ThumbsUpButton");
+            Assert.Null(Object.FindObjectOfType<RateWindow>());
             Click("RedirectLinkButton");
             Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.example.game", logs);
             Assert.Contains("OpenURL: https://studio.example/games", logs);

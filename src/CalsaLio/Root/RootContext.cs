@@ -8,6 +8,7 @@ using CalsaLio.Economy.Bonuses.RetentionBonus;
 using CalsaLio.Economy.Customization;
 using CalsaLio.Feedback.ContextBinding;
 using CalsaLio.Firebase;
+using CalsaLio.GameplayUI.Rater.ContextBinding;
 using CalsaLio.Settings;
 using CalsaLio.Statistics.Commands;
 using CalsaLio.Strange;
@@ -37,6 +38,7 @@ namespace CalsaLio.Root
 					.To<BindGameFlowCommand>()
 					.To<BindAnalyticsCommand>()
 					.To<BindFeedbackWindowCommand>()
+					.To<BindRaterCommand>()
 					.To<BindSettingsCommand>()
 					.To<BindCurrencyViewsCommand>()
 					.To<BindCustomizationCommand>()

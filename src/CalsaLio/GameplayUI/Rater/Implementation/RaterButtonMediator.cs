@@ -1,12 +1,13 @@
 using CalsaLio.GameplayUI.Rater.API;
 using CalsaLio.Strange;
+using CalsaLio.Windows.Factory;
 
 namespace CalsaLio.GameplayUI.Rater.Implementation
 {
     public class RaterButtonMediator : HButtonMediator<RaterButton>
     {
-        [Inject] private IRaterModel rater;
+        [Inject] private WindowFactory windowFactory;
 
-        protected override void OnClick() => rater.Rate();
+        protected override void OnClick() => windowFactory.CreateWindow<RateWindow>().Show();
     }
 }

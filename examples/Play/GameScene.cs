@@ -411,6 +411,7 @@ namespace Play
             return $"score {game.Score} | currency {currency} | galaxy {slot.GalaxyNumber} planet {slot.PlanetIndex} | combo x{player.ComboCount} | " +
                    $"shield {player.ShieldCount} | started {YesNo(game.IsGameStarted)} paused {YesNo(game.IsPaused)} lost {YesNo(game.IsLost)} | " +
                    $"popups [{string.Join(", ", popups)}] | sounds [{string.Join(", ", sounds)}] | music {(music == null ? "none" : music.mute ? "muted" : "on")}" + ad +
+                   $" | bottom area {GameObject.Find("BottomArea").transform.localPosition.y}" +
                    $" | buttons [{string.Join(", ", Object.FindObjectsOfType<HButton>().Where(b => b.MyButton.interactable).Select(b => b.GetType().Name).Distinct())}]";
         }
 

@@ -107,7 +107,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void OnADeviceMoPubShowsTheBannerInItsPhasesAndPlaysFullscreenAds()
+        public void OnADeviceMoPubShowsTheBannerInItsPhasesAlsoAfterACurrencyAdAndAReplayAndPlaysFullscreenAds()
         {
             var banners = new List<string>();
             GameScene.RunOn("device");
@@ -131,6 +131,17 @@ namespace Game.Tests
             Assert.True(ads.TryShowAd(AdPlacement.Continue));
             Wait(0.1f);
             Assert.Equal(new[] { "Death Finished mopub", "Continue Finished mopub" }, results);
+
+            GameScene.Click("CurrencyBonusButton", 0);
+            Wait(0.1f);
+            Assert.Equal("Currency Finished mopub", results.Last());
+            Assert.Equal("hidden", banners.Last());
+            Assert.Equal(0f, GameObject.Find("BottomArea").transform.localPosition.y);
+
+            Die();
+            SkipContinue();
+            Wait(0.1f);
+            Assert.Equal(100f, GameObject.Find("BottomArea").transform.localPosition.y);
         }
 
         [Fact]

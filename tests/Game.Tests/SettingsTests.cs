@@ -77,12 +77,15 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ClearingDataWipesSavedDataButKeepsTheAdsFlagAndWorksOnce()
+        public void ClearingDataWipesSavedDataButKeepsTheAdsFlagAndWorksOnceAndTheGameHoldsAFreshInstallsState()
         {
             Tap(1f);
-            Get<IEconomyModel>().SoftCurrency = 500;
-            Get<IEconomyModel>().SetActiveCustomizationItem(new CustomizationID("Skins", "Gold"));
+            var economy = Get<IEconomyModel>();
+            economy.SoftCurrency = 500;
+            var gold = new CustomizationID("Skins", "Gold");
+            economy.SetActiveCustomizationItem(gold);
             Get<IAdsEnabledModel>().EnableAds(false);
+            Get<IAudioSettingsModel>().SwitchSfx(false, true);
             var economyConfig = Get<IConfigService>().GetConfig<EconomyConfig>();
             economyConfig.shouldHideSoftCurrency = true;
             Get<CalsaLio.Analytics.IAnalyticsService>().LogEvent(CalsaLio.Analytics.AnalyticsEvent.Create("test"));
@@ -92,10 +95,14 @@ namespace Game.Tests
             Assert.Equal("ConfirmClearDataButton can't be clicked", GameScene.Click("ConfirmClearDataButton", 0));
             Assert.False(economyConfig.shouldHideSoftCurrency);
             Assert.False(File.Exists("Analytics.log"));
+            Assert.Equal(0, economy.SoftCurrency);
+            Assert.False(economy.IsCustomizationItemUnlocked(gold));
+            Assert.Equal("Classic", economy.GetActiveCustomizationItemID("Skins"));
+            economy.SetActiveCustomizationItem(new CustomizationID("Trails", "Dust"));
+            Assert.DoesNotContain("Gold", File.ReadAllText("PlayerPrefs.json"));
+            Assert.False(HApi.Gameplay.PlaySfx(Resources.Load<AudioClip>("Audio/Tap")).mute);
 
             Restart();
-            Assert.Equal(0, Get<IEconomyModel>().SoftCurrency);
-            Assert.Equal("Classic", Get<IEconomyModel>().GetActiveCustomizationItemID("Skins"));
             Assert.Equal(0, Get<ILifetimeStatistics>().GamesPlayed);
             Assert.False(Get<IAdsEnabledModel>().AreAdsEnabled);
         }

@@ -1,6 +1,7 @@
 using CalsaLio;
 using CalsaLio.Analytics.Commands;
 using CalsaLio.Ads.ContextBinding;
+using CalsaLio.Ads.Implementation.Commands.BannerCommands;
 using CalsaLio.GameplayUI.BottomMenu;
 using CalsaLio.GameplayUI.CrossPromo.ContextBinding;
 using CalsaLio.GameplayUI.Leaderboards;
@@ -52,6 +53,7 @@ namespace CalsaLio.GameplayUI
 					.To<InitGameStateAnalyticsCommand>()
 					.To<InitContinueAnalyticsCommand>()
 					.To<InitCrossPromo>()
+					.To<StartPhaseBannerCommand>()
 					.InSequence();
 		}
 	}

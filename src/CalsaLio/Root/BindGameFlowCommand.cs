@@ -10,7 +10,8 @@ namespace CalsaLio.Root
 {
 	/// <summary>
 	/// What each game-state signal sets off: the statistics, the continue offer, the death and
-	/// restart interstitials, and the banner of each phase.
+	/// restart interstitials, and the banner of each phase (the start phase's comes with the
+	/// gameplay UI context, which each scene load starts).
 	/// </summary>
 	public class BindGameFlowCommand : HBindCommand
 	{
@@ -32,10 +33,7 @@ namespace CalsaLio.Root
 					.To<ResultPhaseBannerCommand>();
 			commandBinder.Bind<EndLevelSignal>().To<IncrementDeathsAndLevelsCommand>();
 			commandBinder.Bind<CurrentLevelSignal>().To<UpdateCurrentLevelCommand>();
-			commandBinder.Bind<GameRestartSignal>()
-					.To<TryShowRestartAdCommand>()
-					.To<StartPhaseBannerCommand>()
-					.InSequence();
+			commandBinder.Bind<GameRestartSignal>().To<TryShowRestartAdCommand>();
 			commandBinder.Bind<GamePauseSignal>().To<PausePhaseBannerCommand>();
 			commandBinder.Bind<GameResumeSignal>().To<GameplayPhaseBannerCommand>();
 			commandBinder.Bind<GameContinueSignal>().To<GameplayPhaseBannerCommand>();

@@ -1,6 +1,5 @@
 using CalsaLio.Ads.ContextBinding;
 using CalsaLio.Analytics;
-using CalsaLio.Ads.Implementation.Commands.BannerCommands;
 using CalsaLio.Audio.Commands;
 using CalsaLio.Economy;
 using CalsaLio.Economy.Bonuses.Currency.Commands;
@@ -51,7 +50,6 @@ namespace CalsaLio.Root
 					.To<UpdateSessionsCountCommand>()
 					.To<InitEconomyCommand>()
 					.To<InitRetentionBonusCommand>()
-					.To<StartPhaseBannerCommand>()
 					.InSequence();
 		}
 	}

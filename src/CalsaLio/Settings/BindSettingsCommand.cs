@@ -1,5 +1,7 @@
+using CalsaLio.Audio.Commands;
 using CalsaLio.GDPR.API.Windows;
 using CalsaLio.Settings.ClearData;
+using CalsaLio.Statistics.Commands;
 using CalsaLio.Strange;
 using CalsaLio.Strange.Audio;
 
@@ -39,9 +41,13 @@ namespace CalsaLio.Settings
             mediationBinder.BindView<TermsUpdateWindow>()
                 .ToMediator<SettingsTermsUpdateWindowMediator>();
 
+            // The economy and the audio switches are set up again from the cleared prefs, as on a
+            // fresh install.
             commandBinder.Bind<ClearDataSignal>()
                 .To<ClearPrefsCommand>()
-                .To<ClearModelsCommand>();
+                .To<ClearModelsCommand>()
+                .To<InitEconomyCommand>()
+                .To<InitAudioCommand>();
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using CalsaLio.Ads.API.Models;
 using CalsaLio.Ads.Implementation.Configs;
 using CalsaLio.Config;
@@ -12,9 +13,20 @@ namespace CalsaLio.Ads.Implementation.Commands.BannerCommands {
         [Inject] private IAdsEnabledModel ads;
         [Inject] private IConfigService   configService;
 
+        /// <summary>
+        /// The phase the game entered last, which an ad that leaves the player where they were
+        /// goes back to.
+        /// </summary>
+        protected static Func<BannerAdConfig.BannerPlaces, bool> CurrentPhase = places => places.startPhase;
+
         protected abstract bool IsAllowed(BannerAdConfig.BannerPlaces places);
 
         public override void Execute() {
+            CurrentPhase = IsAllowed;
+            ApplyPhase();
+        }
+
+        protected void ApplyPhase() {
             var config = configService.GetConfig<BannerAdConfig>();
             if (config.Enabled && IsAllowed(config.Places)) {
                 ads.CreateBanner();

@@ -12,29 +12,20 @@ namespace Firebase
         public string ProjectId { get; set; }
     }
 
-    public sealed class FirebaseApp : IDisposable
+    public sealed class FirebaseApp
     {
         private static readonly Dictionary<string, FirebaseApp> apps = new Dictionary<string, FirebaseApp>();
 
-        private FirebaseApp(AppOptions options, string name)
-        {
-            Options = options;
-            Name = name;
-        }
-
-        public AppOptions Options { get; }
-        public string Name { get; }
+        private FirebaseApp() { }
 
         /// <summary>The app made under that name, or null.</summary>
         public static FirebaseApp GetInstance(string name) => apps.TryGetValue(name, out var app) ? app : null;
-
-        public void Dispose() => apps.Remove(Name);
 
         public static FirebaseApp Create(AppOptions options, string name)
         {
             if (string.IsNullOrEmpty(options.ProjectId)) throw new ArgumentException("A Firebase app needs a project id.");
             if (apps.ContainsKey(name)) throw new InvalidOperationException("A Firebase app named " + name + " already exists.");
-            return apps[name] = new FirebaseApp(options, name);
+            return apps[name] = new FirebaseApp();
         }
     }
 }
@@ -79,12 +70,10 @@ namespace Firebase.Database
     {
         private static readonly Dictionary<FirebaseApp, FirebaseDatabase> databases = new Dictionary<FirebaseApp, FirebaseDatabase>();
 
-        public FirebaseApp App { get; private set; }
-
         public static FirebaseDatabase GetInstance(FirebaseApp app)
         {
             if (app == null) throw new ArgumentNullException(nameof(app));
-            if (!databases.TryGetValue(app, out var database)) databases[app] = database = new FirebaseDatabase { App = app };
+            if (!databases.TryGetValue(app, out var database)) databases[app] = database = new FirebaseDatabase();
             return database;
         }
     }

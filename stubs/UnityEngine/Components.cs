@@ -22,7 +22,6 @@ namespace UnityEngine
         {
             var text = message?.ToString() ?? "Null";
             Console.WriteLine(type == LogType.Log ? text : type + ": " + text);
-            Application.Report(text, type);
         }
     }
 
@@ -32,10 +31,6 @@ namespace UnityEngine
 
     public static class Application
     {
-        public delegate void LogCallback(string condition, string stackTrace, LogType type);
-
-        public static event LogCallback logMessageReceived;
-
         public static bool isPlaying => true;
         public static bool isEditor { get; set; } = true;
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxEditor;
@@ -48,8 +43,6 @@ namespace UnityEngine
         public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
 
         public static void Quit() => Debug.Log("Application.Quit");
-
-        internal static void Report(string text, LogType type) => logMessageReceived?.Invoke(text, string.Empty, type);
     }
 
     public static class Screen

@@ -148,10 +148,6 @@ namespace UnityEngine
     {
         public Coroutine StartCoroutine(IEnumerator routine) => Coroutines.Start(this, routine);
 
-        public void StopCoroutine(Coroutine routine) => Coroutines.Stop(routine);
-
-        public void StopAllCoroutines() => Coroutines.StopAll(this);
-
     }
 
     public class YieldInstruction { }

@@ -61,11 +61,11 @@ namespace UnityEngine
 
         public static void DestroyImmediate(Object obj) => Scene.DestroyNow(obj);
 
-        /// <summary>The root of the object is kept when a scene is loaded.</summary>
+        /// <summary>The object is kept when a scene is loaded; as in Unity, only a root object is.</summary>
         public static void DontDestroyOnLoad(Object target)
         {
             var gameObject = target as GameObject ?? (target as Component)?.gameObject;
-            if (gameObject) gameObject.transform.root.gameObject.keptOnLoad = true;
+            if (gameObject) gameObject.keptOnLoad = true;
         }
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();

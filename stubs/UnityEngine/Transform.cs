@@ -26,10 +26,6 @@ namespace UnityEngine
             set { SetParent(value); }
         }
 
-        public Transform root => parentRef == null ? this : parentRef.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
-
         public Vector3 localPosition
         {
             get { return localPositionValue; }

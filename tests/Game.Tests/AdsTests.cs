@@ -36,10 +36,14 @@ namespace Game.Tests
             Wait(30f);
             Die();
             Assert.Equal(AdPlacement.Death, GameScene.TestAd());
-            Assert.True(Get<ContinueModel>().IsTimerStopped);
+            var continueOffer = Get<ContinueModel>();
+            var secondsLeft = continueOffer.SecondsLeft;
+            Wait(1f);
+            Assert.Equal(secondsLeft, continueOffer.SecondsLeft);
             Answer("Finished");
             Assert.Null(GameScene.TestAd());
-            Assert.False(Get<ContinueModel>().IsTimerStopped);
+            Wait(0.5f);
+            Assert.True(continueOffer.SecondsLeft < secondsLeft);
             Assert.Equal(1, Get<ILifetimeStatistics>().AdsDisplayedCount);
             SkipContinue();
 

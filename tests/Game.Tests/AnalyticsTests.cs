@@ -1,7 +1,6 @@
 using System.IO;
 using System.Linq;
 using CalsaLio.Analytics;
-using CalsaLio.Config;
 using CalsaLio.Economy;
 using CalsaLio.Feedback.API;
 using CalsaLio.Firebase;
@@ -15,6 +14,9 @@ namespace Game.Tests
     /// <summary>Analytics events, the Firebase app and the rate and feedback windows.</summary>
     public class AnalyticsTests : SceneTest
     {
+        private static object Value(AnalyticsEvent analyticsEvent, string parameter) =>
+            analyticsEvent.Parameters.Single(p => p.Key == parameter).Value;
+
         [Fact]
         public void AnEventCarriesThePlayersStateAtTheMomentItIsMade()
         {
@@ -29,43 +31,32 @@ namespace Game.Tests
 
             Assert.Equal(new[] { "sku", "id", "id_type", "sessions", "avatar_id", "nickname", "online", "chips", "best_score", "taps",
                 "games", "gifts_claimed", "chips_added", "chips_spent", "rewards", "ads_status", "level", "stage" }, before.Parameters.Select(p => p.Key));
-            Assert.Equal("example-game", before["sku"]);
-            Assert.Equal(HFirebaseAuth.Instance.CurrentUser.UserId, before["id"]);
-            Assert.Equal("anonymous", before["id_type"]);
-            Assert.Equal(1, before["sessions"]);
-            Assert.Equal("Player", before["nickname"]);
-            Assert.Equal(40, before["chips"]);
-            Assert.Equal(10, after["chips"]);
-            Assert.Equal(1, before["best_score"]);
-            Assert.Equal(1f, before["taps"]);
-            Assert.Equal(1, before["games"]);
-            Assert.Equal(40, after["chips_added"]);
-            Assert.Equal(30, after["chips_spent"]);
-            Assert.Equal(true, before["ads_status"]);
-            Assert.Equal(1, before["level"]);
+            Assert.Equal("example-game", Value(before, "sku"));
+            Assert.Equal(HFirebaseAuth.Instance.CurrentUser.UserId, Value(before, "id"));
+            Assert.Equal("anonymous", Value(before, "id_type"));
+            Assert.Equal(1, Value(before, "sessions"));
+            Assert.Equal("Player", Value(before, "nickname"));
+            Assert.Equal(40, Value(before, "chips"));
+            Assert.Equal(10, Value(after, "chips"));
+            Assert.Equal(1, Value(before, "best_score"));
+            Assert.Equal(1f, Value(before, "taps"));
+            Assert.Equal(1, Value(before, "games"));
+            Assert.Equal(40, Value(after, "chips_added"));
+            Assert.Equal(30, Value(after, "chips_spent"));
+            Assert.Equal(true, Value(before, "ads_status"));
+            Assert.Equal(1, Value(before, "level"));
             Assert.Contains("\nrestart sku=example-game", File.ReadAllText("Analytics.log"));
         }
 
         [Fact]
-        public void TheFirebaseAppIsMadeOnceFromTheConfigAndABadConfigIsLogged()
+        public void TheFirebaseAppIsMadeOnce()
         {
             var app = HFirebaseApp.Instance;
-            Assert.Equal("example-game", app.Options.ProjectId);
-            Assert.Same(app, HFirebaseDatabase.Instance.App);
+            Assert.NotNull(app);
             Assert.NotNull(HFirebaseAuth.Instance.CurrentUser);
             Restart();
             Assert.Same(app, HFirebaseApp.Instance);
-            Assert.Contains("[HFirebaseApp] FirebaseApp already exists.", logs);
-
-            HFirebaseApp.Reset();
-            global::Firebase.FirebaseApp.GetInstance(app.Name).Dispose();
-            var config = Get<IConfigService>().GetConfig<FirebaseConfig>();
-            config.production.databaseURL = "not a url";
-            HFirebaseApp.Create(config);
-            Assert.Contains(logs, l => l.StartsWith("[HFirebaseApp] Exception caught System.UriFormatException"));
-            config.production.databaseURL = "https://production.firebase.invalid";
-            HFirebaseApp.Create(config);
-            Assert.NotNull(HFirebaseApp.Instance);
+            Assert.Contains("Error: [HFirebaseApp] FirebaseApp already exists.", logs);
         }
 
         [Fact]

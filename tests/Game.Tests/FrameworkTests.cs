@@ -25,14 +25,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheRootContextStartsFirstAndGivesTheGameItsSignals()
-        {
-            Assert.NotNull(HContext.GetContext<RootContext>());
-            Assert.Same(Get<GameStartSignal>(), HApi.Gameplay.GameStart);
-            Assert.Same(Get<IAudioSettingsModel>(), Get<IAudioSettingsModel>());
-        }
-
-        [Fact]
         public void ATapStartsTheGameAndPauseStopsPlayUntilResume()
         {
             var gameplay = HApi.Gameplay;

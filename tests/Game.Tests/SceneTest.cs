@@ -12,12 +12,15 @@ namespace Game.Tests
     /// <summary>A fresh run of the game as the host builds it, in its own working folder.</summary>
     public abstract class SceneTest : IDisposable
     {
-        /// <summary>What the game logs during the test.</summary>
-        protected readonly System.Collections.Generic.List<string> logs = new System.Collections.Generic.List<string>();
+        private readonly TextWriter console = Console.Out;
+        private readonly StringWriter output = new StringWriter();
+
+        /// <summary>What the game logs during the test, a line each.</summary>
+        protected string[] logs => output.ToString().Split('\n');
 
         protected SceneTest()
         {
-            Application.logMessageReceived += Log;
+            Console.SetOut(output);
             EngineHost.Reset();
             Directory.SetCurrentDirectory(Directory.CreateTempSubdirectory().FullName);
             UnityEngine.Random.InitState(7);
@@ -28,11 +31,9 @@ namespace Game.Tests
 
         public void Dispose()
         {
-            Application.logMessageReceived -= Log;
             EngineHost.Reset();
+            Console.SetOut(console);
         }
-
-        private void Log(string condition, string stackTrace, LogType type) => logs.Add(condition);
 
         /// <summary>The next run of the game: saved prefs are read again.</summary>
         protected static void Restart()

@@ -113,8 +113,8 @@ namespace Game.Tests
             var grid = Open().transform.Find("Buttons").GetComponent<GridLayoutGroup>();
             Assert.Equal(300f, grid.cellSize.x);
 
-            var contact = grid.transform.GetChild(1).gameObject;
-            contact.SetActive(false);
+            var buttons = grid.transform.Cast<Transform>().ToArray();
+            buttons[1].gameObject.SetActive(false);
             EngineHost.RunFrame();
             Assert.Equal(400f, grid.cellSize.x);
 
@@ -122,8 +122,8 @@ namespace Game.Tests
             EngineHost.RunFrame();
             Assert.Equal(0f, grid.cellSize.x);
 
-            grid.transform.GetChild(0).gameObject.SetActive(false);
-            grid.transform.GetChild(2).gameObject.SetActive(false);
+            buttons[0].gameObject.SetActive(false);
+            buttons[2].gameObject.SetActive(false);
             EngineHost.RunFrame();
             Assert.Equal(200f, grid.cellSize.x);
         }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 
 namespace CalsaLio.Analytics
 {
@@ -24,8 +23,6 @@ namespace CalsaLio.Analytics
         public AnalyticsEvent Parameter(string name, int value) => Add(name, value);
         public AnalyticsEvent Parameter(string name, float value) => Add(name, value);
         public AnalyticsEvent Parameter(string name, bool value) => Add(name, value);
-
-        public object this[string name] => parameters.FirstOrDefault(p => p.Key == name).Value;
 
         private AnalyticsEvent Add(string name, object value)
         {

@@ -1,3 +1,5 @@
+using CalsaLio.GDPR.API;
+
 namespace CalsaLio.Strange
 {
     /// <summary>

@@ -21,9 +21,9 @@ namespace CalsaLio.GameplayUI.Continue
 		[Inject] private GameEndSignal gameEnd;
 
 		private int offer;
+		private bool isTimerStopped;
 
 		public bool IsOffered { get; private set; }
-		public bool IsTimerStopped { get; private set; }
 		public float SecondsLeft { get; private set; }
 
 		/// <summary>
@@ -38,14 +38,14 @@ namespace CalsaLio.GameplayUI.Continue
 			}
 
 			IsOffered = true;
-			IsTimerStopped = false;
+			isTimerStopped = false;
 			SecondsLeft = OFFER_SECONDS;
 			CoroutineManager.StartCoroutine(CountDown(++offer));
 			continueStart.Dispatch();
 		}
 
-		public void StopTimer() => IsTimerStopped = true;
-		public void ResumeTimer() => IsTimerStopped = false;
+		public void StopTimer() => isTimerStopped = true;
+		public void ResumeTimer() => isTimerStopped = false;
 
 		public void Continue()
 		{
@@ -68,7 +68,7 @@ namespace CalsaLio.GameplayUI.Continue
 		{
 			while (IsOffered && offer == thisOffer && SecondsLeft > 0)
 			{
-				if (!IsTimerStopped) SecondsLeft -= Time.unscaledDeltaTime;
+				if (!isTimerStopped) SecondsLeft -= Time.unscaledDeltaTime;
 				yield return null;
 			}
 

@@ -82,10 +82,16 @@ namespace Game.Tests
             Die(0.6f);
             Click("SkipContinueButton");
             Click("ReplayButton");
+            var promo = Object.FindObjectOfType<CalsaLio.GameplayUI.CrossPromo.Implementation.CrossPromoButton>();
+            var image = promo.GetComponentInChildren<Image>();
+            for (var frame = 0; frame < 100 && image.sprite == null; frame++)
+            {
+                System.Threading.Thread.Sleep(50);
+                EngineHost.RunFrame();
+            }
             Wait(2f);
 
-            var promo = Object.FindObjectOfType<CalsaLio.GameplayUI.CrossPromo.Implementation.CrossPromoButton>();
-            Assert.Equal(48, promo.GetComponentInChildren<Image>().sprite.texture.width);
+            Assert.Equal(48, image.sprite.texture.width);
             Assert.True(Vector3.Distance(promo.transform.position, GameObject.Find("PromoDestination").transform.position) < 1f);
             Click("CrossPromoButton");
             Assert.Contains("OpenURL: https://app.appsflyer.com/com.example.orbits?pid=Dorrania_Game", logs);

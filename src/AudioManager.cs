@@ -29,9 +29,9 @@ public class AudioManager : MonoBehaviour {
             if (soundSetting.IsRandom) {
                 // Loops until the draw differs from LastIndex, so with two or more clips the same
                 // clip never plays twice in a row.
-                while (soundSetting.LastIndex == index) {
+                do {
                     index = _indexRandomizer.GetRandomValue();
-                }
+                } while (soundSetting.LastIndex == index);
             } else {
                 // Sequential playback wraps around, e.g. with 3 clips and LastIndex 2 the next
                 // index is 0.

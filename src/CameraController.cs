@@ -91,7 +91,7 @@ public class CameraController : GameBehaviour {
         }
 
         var predictedCameraPos = _target.position + RealOffset;
-        var nextPos = MapController.NextSlot.Position;
+        var nextPos = MapController.NextSlot ? MapController.NextSlot.Position : predictedCameraPos;
         predictedCameraPos.x = nextPos.x; // clamping ke arah X
         var cameraPosition = Vector3.Lerp(transform.position, predictedCameraPos, _lerpMultiplier * Time.deltaTime);
         // knowing how far the camera scrolled so far to move ambience

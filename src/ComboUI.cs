@@ -55,7 +55,7 @@ public class ComboUI : GameBehaviour
             graphic.CrossFadeAlpha(TargetAlpha, _colorSpeed, false);
         }
 
-        _progresImage.fillAmount = 1 - Player.Ref.ComboDecayPercent;
+        _progresImage.fillAmount = 1 - (!Player.Ref ? 0 : Player.Ref.ComboDecayPercent);
     }
 
     private void UpdateComboText()

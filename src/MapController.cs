@@ -312,7 +312,10 @@ public class MapController : MonoBehaviour
 			if (i >= orbits.Length)
 				break;
 			
-			// Throws if an earlier folder was empty, since its entry stays null.
+			// An earlier empty folder left its entry null and adds no paths.
+			if (orbits[i] == null)
+				continue;
+			
 			foreach (var orbit in orbits[i])
 				yield return orbit;
 		}

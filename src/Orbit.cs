@@ -68,9 +68,6 @@ public class Orbit : MonoBehaviour
 		CatchedPosition = CatchedTransform.position;
 		CatchedRotation = CatchedTransform.rotation;
 		
-		// DifficultySpeedMultiplier must be set before Start, or the speed becomes zero.
-		_globalSpeedMultiplier *= DifficultySpeedMultiplier;
-		
 		CreateEnemies();
 	}
 
@@ -88,7 +85,7 @@ public class Orbit : MonoBehaviour
 		if (enemy.IsKilled)
 			return;
 		
-		var speedMultiplier = OrbitPath.GetSpeedMultiplier(enemy.PathPercent) * _globalSpeedMultiplier;			
+		var speedMultiplier = OrbitPath.GetSpeedMultiplier(enemy.PathPercent) * _globalSpeedMultiplier * DifficultySpeedMultiplier;			
 		// PathPercent grows without wrapping; one full circle per 1.0 at speed multiplier 1.
 		enemy.PathPercent += speedMultiplier * Time.deltaTime;
 		

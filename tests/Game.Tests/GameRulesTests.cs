@@ -82,6 +82,8 @@ namespace Game.Tests
             var ordered = Enumerable.Range(0, 4).Select(_ => manager.PlaySound(AudioManager.Sound.Combo).clip).ToArray();
 
             Assert.All(random.Zip(random.Skip(1), (a, b) => a != b), Assert.True);
+            // Every play draws: the first clip does not come back after each other one.
+            Assert.Contains(random.Zip(random.Skip(1)), pair => pair.First != clips[0] && pair.Second != clips[0]);
             Assert.Equal(new[] { clips[1], clips[2], clips[0], clips[1] }.AsEnumerable(), ordered);
         }
     }

@@ -35,9 +35,9 @@ namespace H.Games.Template.Tutorial
         {
             foreach (var TutorialComponent in tutorialComponents)
             {
-                // Adds full alpha so each graphic starts opaque; the From fade in then animates
+                // Raises alpha to full so each graphic starts opaque; the From fade in then animates
                 // from 0 up to this value.
-                TutorialComponent.color += new Color(0, 0, 0, 1);
+                TutorialComponent.color += new Color(0, 0, 0, 1 - TutorialComponent.color.a);
             }
         }
 

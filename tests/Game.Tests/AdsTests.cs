@@ -146,6 +146,16 @@ namespace Game.Tests
             SkipContinue();
             Wait(0.1f);
             Assert.Equal(100f, GameObject.Find("BottomArea").transform.localPosition.y);
+
+            // The next run makes a new service over the started SDK; an ad reports once, to it alone.
+            Restart();
+            var again = new List<string>();
+            Get<OnAdCompleteSignal>().AddListener(r => again.Add(r.placement + " " + r.result));
+            Wait(0.1f);
+            Assert.True(Get<IAdsEnabledModel>().TryShowAd(AdPlacement.Restart));
+            Wait(0.1f);
+            Assert.Equal(new[] { "Restart Finished" }, again);
+            Assert.DoesNotContain(results, r => r.StartsWith("Restart"));
         }
 
         [Fact]

@@ -4,6 +4,7 @@ using System.Linq;
 using CalsaLio.Ads.API.Data;
 using CalsaLio.Ads.API.Models;
 using CalsaLio.Ads.API.Signals;
+using CalsaLio.Config;
 using CalsaLio.Economy;
 using CalsaLio.Economy.Bonuses.Api;
 using CalsaLio.GameplayUI;
@@ -76,7 +77,7 @@ namespace Game.Tests
             var icon = Path.Combine(Directory.GetCurrentDirectory(), "icon.png");
             File.WriteAllBytes(icon, new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G', 13, 10, 26, 10, 0, 0, 0, 13, (byte)'I', (byte)'H', (byte)'D', (byte)'R', 0, 0, 0, 48, 0, 0, 0, 32 });
             Application.platform = RuntimePlatform.Android;
-            foreach (var game in Get<CalsaLio.Config.IConfigService>().GetConfig<CrossPromoConfig>().Games)
+            foreach (var game in Get<IConfigService>().GetConfig<CrossPromoConfig>().Games)
                 Serialized.Set(game, "iconUrl", new Uri(icon).AbsoluteUri);
             Tap(0.6f);
             Die(0.6f);
@@ -96,6 +97,17 @@ namespace Game.Tests
             Click("CrossPromoButton");
             Assert.Contains("OpenURL: https://app.appsflyer.com/com.example.orbits?pid=Dorrania_Game", logs);
             var crossPromo = CalsaLio.Strange.HContext.GetContext<GameplayUIContext>().injectionBinder.GetInstance<ICrossPromo>();
+            Assert.Equal("com.example.comets", crossPromo.GameData.BundleId);
+
+            // Turned off, the promo drops its game; turned on again, it starts at the first game
+            // that is not this one.
+            var config = Get<IConfigService>().GetConfig<CrossPromoConfig>();
+            Serialized.Set(config, "isEnabled", false);
+            Get<OnConfigChangeSignal>().Dispatch(config);
+            Assert.False(crossPromo.IsReady());
+            Serialized.Set(config, "isEnabled", true);
+            Serialized.Set(config.Games[0], "bundleId", Application.identifier);
+            Get<OnConfigChangeSignal>().Dispatch(config);
             Assert.Equal("com.example.comets", crossPromo.GameData.BundleId);
         }
 

@@ -71,6 +71,11 @@ namespace Game.Tests
             economy.SoftCurrency += 30;
             Assert.Equal(150, Get<IEconomyStatistics>().SoftCurrencyBalance.added);
             Assert.Equal(100, Get<IEconomyStatistics>().SoftCurrencyBalance.spent);
+
+            // A category with no items yet gets no default item and stops none of the others.
+            Get<CalsaLio.Config.IConfigService>().GetConfig<EconomyConfig>().AddEmptyCategory();
+            economy.Init();
+            Assert.Empty(economy.GetActiveCustomizationItemID("New Category"));
         }
 
         [Fact]

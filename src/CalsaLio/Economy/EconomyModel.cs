@@ -100,7 +100,8 @@ namespace CalsaLio.Economy
             {
                 var activeItemID = GetActiveCustomizationItemID(category.id);
 
-                if (string.IsNullOrEmpty(activeItemID))
+                // A category with no items, such as a new empty one, has no default to seed.
+                if (string.IsNullOrEmpty(activeItemID) && category.items.Count > 0)
                 {
                     // defaultItemIndex must be a valid index into items, or this throws for that
                     // category.

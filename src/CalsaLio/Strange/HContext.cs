@@ -58,6 +58,13 @@ namespace CalsaLio.Strange
             injectionBinder.GetInstance<HLaunchContextSignal>().Dispatch();
         }
 
-        public void RemoveFromMap() => contextMap.Remove(GetType());
+        /// <summary>
+        /// Removes this context only while it is the one registered, so a newer one stays.
+        /// </summary>
+        public void RemoveFromMap()
+        {
+            if (contextMap.TryGetValue(GetType(), out var registered) && registered == this)
+                contextMap.Remove(GetType());
+        }
     }
 }

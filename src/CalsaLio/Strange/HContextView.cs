@@ -24,7 +24,8 @@ namespace CalsaLio.Strange
 
         protected override void OnDestroy()
         {
-            // Removes the context from the map so a destroyed one is not returned.
+            // Removes the context from the map so a destroyed one is not returned, unless a newer
+            // one of its type took its place.
             base.OnDestroy();
             (context as HContext)?.RemoveFromMap();
         }

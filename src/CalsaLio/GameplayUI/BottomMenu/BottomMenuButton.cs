@@ -69,6 +69,7 @@ namespace CalsaLio.GameplayUI.BottomMenu
             animationSequence.Join(transform.DOScale(Vector3.zero, fadeAnimationTime).SetEase(Ease.InBack));
             animationSequence
                 .SetUpdate(true)
+                .OnComplete(() => { SetAnchorActive(false); })
                 .SetDelay(delay);
 
             // Snaps straight to the hidden end state and deactivates the anchor, returning 0.

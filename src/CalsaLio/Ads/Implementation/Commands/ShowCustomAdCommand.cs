@@ -14,17 +14,16 @@ namespace CalsaLio.Ads.Implementation.Commands {
         [Inject] private IFullscreenAdsModel       fullscreenAdsModel;
 
         public override void Execute() {
-            // Subscribe before showing, because a provider may report completion during the show
-            // call itself.
+            // Subscribe and retain before showing, because a provider may report completion during
+            // the show call itself, and Release there must come after Retain.
             fullscreenAdsModel.OnAdComplete.AddListener(OnAdComplete);
-            if (fullscreenAdsModel.TryShowAd(AdPlacement.Custom)) {
-                // Keeps the command alive until a Custom completion arrives, where Release ends
-                // it.
-                Retain();
-            } else {
+            // Keeps the command alive until a Custom completion arrives, where Release ends it.
+            Retain();
+            if (!fullscreenAdsModel.TryShowAd(AdPlacement.Custom)) {
                 // When the show fails, no result is dispatched and the listener is removed at
                 // once.
                 Clean();
+                Release();
             }
         }
 

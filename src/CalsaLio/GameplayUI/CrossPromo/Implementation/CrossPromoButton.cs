@@ -100,6 +100,8 @@ namespace CalsaLio.GameplayUI.CrossPromo.Implementation
 		public void SlideOut(TweenCallback onComplete = null)
 		{
 			StopShake();
+			// Cancels a running slide-in so its completion cannot start the shake after hiding.
+			transform.DOKill();
 			// Leaves at twice the entry speed; onComplete runs only when the move finishes.
 			transform.DOMove(OffScreenPosition, slideInDuration / 2f)
 					.SetEase(Ease.OutQuint)

@@ -63,14 +63,19 @@ namespace CalsaLio.GameplayUI.CrossPromo.Implementation
 				ChooseGame();
 				PrepareGame();	
 			}
+			else
+			{
+				// A promo turned off drops its game, so nothing stays ready to show.
+				GameData = null;
+			}
 		}
 
 		private void ChooseGame()
 		{
 			if (GameData == null)
 			{
-				// First setup takes the head of the list; null when the list is empty.
-				GameData = crossPromoConfig.Games.FirstOrDefault();
+				// First setup takes the first game that is not this app; null when there is none.
+				GameData = crossPromoConfig.Games.FirstOrDefault(game => game.BundleId != Application.identifier);
 			}
 			else
 			{
@@ -86,7 +91,7 @@ namespace CalsaLio.GameplayUI.CrossPromo.Implementation
 			}
 			else
 			{
-				// Reached on an empty list or when the only entry is this app itself.
+				// Reached on an empty list or when the only entries are this app itself.
 				Debug.LogWarning(@"CrossPromo Game missing");
 			}
 		}

@@ -18,7 +18,7 @@ namespace CalsaLio.Ads.Implementation.Services.MoPubService
     {
         /// <summary>
         /// Static, so every service instance shares these implementations; each new service calls
-        /// Load and subscribes again.
+        /// Load and takes their events over from the service before it.
         /// </summary>
         private static readonly List<MoPubAdImplementationBase> fullscreenImplementations =
             new List<MoPubAdImplementationBase>
@@ -26,6 +26,8 @@ namespace CalsaLio.Ads.Implementation.Services.MoPubService
                 new MoPubInterstitialImplementation(),
                 new MoPubRewardedImplementation()
             };
+
+        private static MoPubFullScreenAdsService activeService;
 
         public MoPubFullScreenAdsService(AdsProviderConfig config, bool consent)
             : base(config, consent)
@@ -38,9 +40,15 @@ namespace CalsaLio.Ads.Implementation.Services.MoPubService
             foreach (var implementation in fullscreenImplementations)
             {
                 implementation.Load(config);
+                if (activeService != null)
+                {
+                    implementation.OnAdComplete -= activeService.CompleteAd;
+                    implementation.OnAdClick -= activeService.ClickAd;
+                }
                 implementation.OnAdComplete += CompleteAd;
                 implementation.OnAdClick += ClickAd;
             }
+            activeService = this;
         }
 
         public event UnityAction<AdResultData> OnAdComplete;

@@ -23,6 +23,12 @@ namespace CalsaLio.Ads.Implementation.Services.MoPubService
 
         public override void AttachCallbacks()
         {
+            // Detaches first, so a later service attaching again leaves one handler per event.
+            MoPubManager.OnInterstitialShownEvent -= OnInterstitialShown;
+            MoPubManager.OnInterstitialLoadedEvent -= OnAdLoaded;
+            MoPubManager.OnInterstitialFailedEvent -= OnInterstitialFailed;
+            MoPubManager.OnInterstitialDismissedEvent -= OnInterstitialDismissed;
+            MoPubManager.OnInterstitialClickedEvent -= OnInterstitialClicked;
             MoPubManager.OnInterstitialShownEvent += OnInterstitialShown;
             MoPubManager.OnInterstitialLoadedEvent += OnAdLoaded;
             MoPubManager.OnInterstitialFailedEvent += OnInterstitialFailed;

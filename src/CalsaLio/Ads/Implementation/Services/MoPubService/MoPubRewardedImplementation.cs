@@ -24,6 +24,12 @@ namespace CalsaLio.Ads.Implementation.Services.MoPubService
 
         public override void AttachCallbacks()
         {
+            // Detaches first, so a later service attaching again leaves one handler per event.
+            MoPubManager.OnRewardedVideoLoadedEvent -= OnAdLoaded;
+            MoPubManager.OnRewardedVideoShownEvent -= OnRewardedVideoShown;
+            MoPubManager.OnRewardedVideoFailedEvent -= OnRewardedVideoFailed;
+            MoPubManager.OnRewardedVideoReceivedRewardEvent -= OnRewardedVideoReceivedReward;
+            MoPubManager.OnRewardedVideoClosedEvent -= OnRewardedVideoClosed;
             MoPubManager.OnRewardedVideoLoadedEvent += OnAdLoaded;
             MoPubManager.OnRewardedVideoShownEvent += OnRewardedVideoShown;
             MoPubManager.OnRewardedVideoFailedEvent += OnRewardedVideoFailed;

@@ -83,13 +83,14 @@ namespace Game.Tests
             Die(0.6f);
             Click("SkipContinueButton");
             Click("ReplayButton");
-            var promo = Object.FindObjectOfType<CalsaLio.GameplayUI.CrossPromo.Implementation.CrossPromoButton>();
-            var image = promo.GetComponentInChildren<Image>();
-            for (var frame = 0; frame < 100 && image.sprite == null; frame++)
+            // The promo shows once its icon is read, which runs on another thread.
+            CalsaLio.GameplayUI.CrossPromo.Implementation.CrossPromoButton promo = null;
+            for (var frame = 0; frame < 100 && !(promo = Object.FindObjectOfType<CalsaLio.GameplayUI.CrossPromo.Implementation.CrossPromoButton>()); frame++)
             {
                 System.Threading.Thread.Sleep(50);
                 EngineHost.RunFrame();
             }
+            var image = promo.GetComponentInChildren<Image>();
             Wait(2f);
 
             Assert.Equal(48, image.sprite.texture.width);

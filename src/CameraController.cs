@@ -63,9 +63,9 @@ public class CameraController : GameBehaviour {
 
     private Transform CreateStarsCopy(Vector3 offset) {
         var pos = _starsOriginal.transform.position + offset;
-        var ps = Instantiate(_starsOriginal, pos,  Quaternion.identity, _starsContainer).transform;
-        _starsParalax.Enqueue(ps);
-        return ps;
+        var stars = Instantiate(_starsOriginal, pos,  Quaternion.identity, _starsContainer).transform;
+        _starsParalax.Enqueue(stars);
+        return stars;
     }
 
     protected override void Start() {
@@ -128,8 +128,7 @@ public class CameraController : GameBehaviour {
 
     private IEnumerator AnimateColor(Color color) {
         while (_bg.color != color) {
-            var newColor = Vector4.MoveTowards(_bg.color, color, _bgColorChangeSpeed * Time.deltaTime);
-            SetColorBG(newColor);
+            SetColorBG(Vector4.MoveTowards(_bg.color, color, _bgColorChangeSpeed * Time.deltaTime));
             yield return null;
         }
     }

@@ -95,8 +95,7 @@ public class MapController : MonoBehaviour
 		// enqueued first.
 		while (_reachedSlots.Count > 1)
 		{
-			var currentPlayerSlot = _reachedSlots.Pop();
-			currentPlayerSlots.Push(currentPlayerSlot);
+			currentPlayerSlots.Push(_reachedSlots.Pop());
 		}
 
 		while (currentPlayerSlots.Count > 0)
@@ -111,8 +110,7 @@ public class MapController : MonoBehaviour
 		// slots and 2 requeued, the queue goes from [o1 o2 o3 p1 p2] to [p1 p2 o1 o2 o3].
 		for (int i = 0; i < unreachedSlotsCount; i++)
 		{
-			var slot = _unreachedSlots.Dequeue();
-			_unreachedSlots.Enqueue(slot);
+			_unreachedSlots.Enqueue(_unreachedSlots.Dequeue());
 		}		
 	}
 
@@ -147,9 +145,7 @@ public class MapController : MonoBehaviour
 			allBigOrbitsList.AddRange(_bigOrbits[i]);
 		}
 
-		var galaxyCustomFolders = GalaxiesConfig.Ref.CustomFolderNames;
-		
-		foreach (var name in galaxyCustomFolders)
+		foreach (var name in GalaxiesConfig.Ref.CustomFolderNames)
 		{
 			if (name.IsNullOrEmpty()) continue;
 			
@@ -196,8 +192,7 @@ public class MapController : MonoBehaviour
 		// plain planet.
 		var isCheckpoint = _planetIndex == 0 && _galaxyIndex > 0;
 		var prefab = (!isCheckpoint) ? _normalSlotPrefab : _checkpointSlotPrefab;
-		var rotation = Quaternion.identity;
-		var slot = Instantiate(prefab, position, rotation, _unreachedSlotsParent);
+		var slot = Instantiate(prefab, position, Quaternion.identity, _unreachedSlotsParent);
 		slot.name = $"Planet ({_galaxyIndex}:{_planetIndex})";
 		slot.GalaxyIndex = _galaxyIndex;
 		slot.PlanetIndex = _planetIndex;
@@ -225,14 +220,14 @@ public class MapController : MonoBehaviour
 			var prefabs = ChoosePathPrefabs(_smallOrbits, _galaxyIndex, _allSmallOrbits, includeEarlier);
 			TryConcatCustomFolder(ref prefabs, galaxyConfig.CustomFolder, false);
 			
-			CreateOrit(slot, prefabs, randomOrbit);
+			CreateOrbit(slot, prefabs, randomOrbit);
 
 			if (isPlanetMax)
 			{
 				prefabs = ChoosePathPrefabs(_bigOrbits, _galaxyIndex, _allBigOrbits, includeEarlier);
 				TryConcatCustomFolder(ref prefabs, galaxyConfig.CustomFolder, true);
 				
-				CreateOrit(slot, prefabs, true);
+				CreateOrbit(slot, prefabs, true);
 			}
 			else if (TrySpawnShield(slot))
 			{
@@ -335,7 +330,7 @@ public class MapController : MonoBehaviour
 		return (!includeEarlier) ? orbitPrefabs[index] : orbitPrefabs[index].Concat(GetEarlierPaths(index, orbitPrefabs == _bigOrbits)).ToArray();
 	}
 
-	private Orbit CreateOrit(Slot slot, OrbitPath[] orbitPrefabs, bool randomOrbit) 
+	private Orbit CreateOrbit(Slot slot, OrbitPath[] orbitPrefabs, bool randomOrbit) 
 	{
 		// Fixed order cycles by planet index starting at 1; with 4 paths, planet 5 uses path 0.
 		var orbitPath = (!randomOrbit) ? orbitPrefabs[(slot.PlanetIndex - 1) % orbitPrefabs.Length] : orbitPrefabs.GetRandomElement();

@@ -64,8 +64,8 @@ public class OrbitPath : ScriptableObject
 		{
 			var groupCenter = CalcGroupCenter(i, groups);
 
-			foreach (var group in EnumerateGroups(groupCenter, _enemyGroups[i]))
-				yield return group;
+			foreach (var enemyOffset in EnumerateGroups(groupCenter, _enemyGroups[i]))
+				yield return enemyOffset;
 		}
 	}
 

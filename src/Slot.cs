@@ -45,8 +45,7 @@ public class Slot : MonoBehaviour
             orbit.PlanetReached();
         }
 
-        var gameplayPlugin = HApi.Gameplay;
-        gameplayPlugin.SetCurrentStage(GalaxyIndex);
+        HApi.Gameplay.SetCurrentStage(GalaxyIndex);
 
         _particles.Clear();
         _particles.Stop();

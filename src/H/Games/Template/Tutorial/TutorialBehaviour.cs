@@ -33,11 +33,11 @@ namespace H.Games.Template.Tutorial
 
         private void ResetGraphicAlpha()
         {
-            foreach (var TutorialComponent in tutorialComponents)
+            foreach (var tutorialComponent in tutorialComponents)
             {
                 // Raises alpha to full so each graphic starts opaque; the From fade in then animates
                 // from 0 up to this value.
-                TutorialComponent.color += new Color(0, 0, 0, 1 - TutorialComponent.color.a);
+                tutorialComponent.color += new Color(0, 0, 0, 1 - tutorialComponent.color.a);
             }
         }
 
@@ -73,15 +73,15 @@ namespace H.Games.Template.Tutorial
             // Independent update keeps the fade running while time scale is 0.
             fadeSequence = DOTween.Sequence().SetUpdate(true);
 
-            foreach (var TutorialComponent in tutorialComponents)
+            foreach (var tutorialComponent in tutorialComponents)
             {
                 if (fadeIn)
                 {
-                   fadeSequence.Join(TutorialComponent.DOFade(0, fadeTime).From());
+                   fadeSequence.Join(tutorialComponent.DOFade(0, fadeTime).From());
                 }
                 else
                 {
-                    fadeSequence.Join(TutorialComponent.DOFade(0, fadeTime));
+                    fadeSequence.Join(tutorialComponent.DOFade(0, fadeTime));
                 }
             }
             fadeSequence.OnComplete(onComplete);
@@ -109,8 +109,7 @@ namespace H.Games.Template.Tutorial
             while (anim.isPlaying && isActive)
             {
                 currentTime = Mathf.Min(clipLength, currentTime + Time.unscaledDeltaTime);
-                float step = currentTime / clipLength;
-                animationState.normalizedTime = step;
+                animationState.normalizedTime = currentTime / clipLength;
                 // Looping clips restart from 0; other clips stay clamped at their end.
                 if (currentTime >= clipLength && animationState.wrapMode == WrapMode.Loop)
                 {

@@ -31,9 +31,7 @@ namespace CalsaLio.Economy
                 return null;
             }
 
-            var itemData = category.items.FirstOrDefault(q => q.id == identifier.itemID);
-
-            return itemData;
+            return category.items.FirstOrDefault(q => q.id == identifier.itemID);
         }
 
         /// <summary>

@@ -26,7 +26,7 @@ namespace CalsaLio.Economy
 
         [Inject] public OnCustomizationUnlockFailedSignal OnCustomizationUnlockFailed { get; private set; }
 
-        [Inject] private IConfigService config;
+        [Inject] private IConfigService configService;
 
         private const string SOFT_CURRENCY_KEY = "CalsaLio.Game.SoftCurrency";
         private const string CUSTOMIZATION_ITEMS_SAVE_KEY = "CalsaLio.Game.CustomizationItems";
@@ -61,8 +61,8 @@ namespace CalsaLio.Economy
         {
             Debug.Log("[Economy] Initializing...");
 
-            economyConfig = config.GetConfig<EconomyConfig>();
-            economyAssetsConfig = config.GetConfig<EconomyAssetsConfig>();
+            economyConfig = configService.GetConfig<EconomyConfig>();
+            economyAssetsConfig = configService.GetConfig<EconomyAssetsConfig>();
 
             InitializeSave();
             // Runs after the save is read, so only categories with no saved active item get a
@@ -137,7 +137,7 @@ namespace CalsaLio.Economy
                 CustomizationSave.SetActiveItem(id);
                 // Only this path writes the save to player prefs; unlocks are persisted with the
                 // next activation.
-                SaveMyCusotomizationItems();
+                SaveCustomizationItems();
                 OnCustomizationActivated.Dispatch(id);
             }
         }
@@ -220,7 +220,7 @@ namespace CalsaLio.Economy
             return CustomizationSave.HasItemUnlocked(id);
         }
 
-        private void SaveMyCusotomizationItems()
+        private void SaveCustomizationItems()
         {
             HPlayerPrefs.SetString(CUSTOMIZATION_ITEMS_SAVE_KEY, JsonUtility.ToJson(CustomizationSave));
         }

@@ -12,8 +12,7 @@ namespace CalsaLio.Economy.Currency
     {
         public void SetIcon(Sprite sprite)
         {
-            var icon = GetComponent<Image>();
-            icon.sprite = sprite;
+            GetComponent<Image>().sprite = sprite;
         }
         
         public void Hide()

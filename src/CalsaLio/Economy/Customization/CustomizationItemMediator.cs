@@ -22,7 +22,7 @@ namespace CalsaLio.Economy.Customization
             base.OnRegister();
             View.OnInitialization += OnViewInitialization;
             economy.OnCustomizationUnlocked.AddListener(OnCustomizationItemUnlocked);
-            economy.OnCustomizationActivated.AddListener(OncustomizationItemActivated);
+            economy.OnCustomizationActivated.AddListener(OnCustomizationItemActivated);
             economy.OnCustomizationUnlockFailed.AddListener(OnCustomizationItemUnlockFailed);
 
             var config = configService.GetConfig<EconomyConfig>();
@@ -55,15 +55,13 @@ namespace CalsaLio.Economy.Customization
         /// </summary>
         private void OnCustomizationItemUnlocked(CustomizationID itemIdentifier)
         {
-            var isItemUnlocked = View.ID.Equals(itemIdentifier);
-            
-            if (isItemUnlocked)
+            if (View.ID.Equals(itemIdentifier))
             {
                 View.IsUnlocked = true;
             }
         }
 
-        private void OncustomizationItemActivated(CustomizationID itemIdentifier)
+        private void OnCustomizationItemActivated(CustomizationID itemIdentifier)
         {
             // Activation in a category updates every button of that category, so the previously
             // worn item drops its sign.
@@ -101,7 +99,7 @@ namespace CalsaLio.Economy.Customization
             // further events.
             View.OnInitialization -= OnViewInitialization;
             economy.OnCustomizationUnlocked.RemoveListener(OnCustomizationItemUnlocked);
-            economy.OnCustomizationActivated.RemoveListener(OncustomizationItemActivated);
+            economy.OnCustomizationActivated.RemoveListener(OnCustomizationItemActivated);
             economy.OnCustomizationUnlockFailed.RemoveListener(OnCustomizationItemUnlockFailed);
 
             var config = configService.GetConfig<EconomyConfig>();

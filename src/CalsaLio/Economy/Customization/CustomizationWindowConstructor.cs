@@ -24,10 +24,9 @@ namespace CalsaLio.Economy.Customization
         private Dictionary<string, List<string>> GetCustomizationIds()
         {
             var config = configService.GetConfig<EconomyConfig>();
-            List<CustomizationCategoryData> categoriesData = config.itemCategories;
             // ToDictionary throws if two categories share an id, so category ids must be unique in
             // the config.
-            return categoriesData.ToDictionary(q => q.id, q => GetItemsIds(q.items));
+            return config.itemCategories.ToDictionary(q => q.id, q => GetItemsIds(q.items));
         }
 
         private List<string> GetItemsIds(IEnumerable<CustomizationItemData> itemsData)
@@ -103,11 +102,11 @@ namespace CalsaLio.Economy.Customization
                 var mainPartOfMessage = $"Customisation cant create item: {categoryId} - {itemId}. One of elements is null\n";
                 // categoryView is dereferenced only when it is not null, so the message itself
                 // cannot throw.
-                var mainPartOfMessageEnsurance = !isCategoryViewNull
+                var detailsPartOfMessage = !isCategoryViewNull
                     ? $"categoryView.itemButtonPrefab - {categoryView.itemButtonPrefab}, categoryView.transform - {categoryView.transform}"
                     : "categoryView is null";
 
-                Debug.LogErrorFormat(mainPartOfMessage + mainPartOfMessageEnsurance);
+                Debug.LogErrorFormat(mainPartOfMessage + detailsPartOfMessage);
                 return false;
             }
 

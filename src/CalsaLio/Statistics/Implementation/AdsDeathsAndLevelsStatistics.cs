@@ -3,7 +3,7 @@ using UnityEngine;
 namespace CalsaLio.Statistics.Implementation
 {
     /// <summary>
-    /// Ad counts by ad type for the current session.
+    /// The deaths-and-levels count at the last ad of each type, for the current session.
     /// </summary>
     public class AdsDeathsAndLevelsStatistics
     {

@@ -37,8 +37,8 @@ namespace CalsaLio.Economy.Bonuses.RetentionBonus
 
         private void RefreshView()
         {
-            var model = retentionModel.GetBonusData();
-            if (model == null)
+            var bonusData = retentionModel.GetBonusData();
+            if (bonusData == null)
             {
                 View.Hide();
             }

@@ -41,9 +41,7 @@ namespace CalsaLio.Economy.Bonuses.RetentionBonus
                 return;
             }
             
-            var timeSpan = TimeSpan.FromSeconds(seconds);
-            
-            timerField.SetTime(timeSpan);
+            timerField.SetTime(TimeSpan.FromSeconds(seconds));
         }
     }
 }

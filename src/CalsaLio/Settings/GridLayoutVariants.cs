@@ -28,8 +28,8 @@ namespace CalsaLio.Settings
             {
                 // Empty tokens from doubled separators never match, since ToString never yields an
                 // empty string.
-                string[] spliter = indexes.Split(';', ',', '/', ' ');
-                return spliter.Any(x => x.Equals(index.ToString()));
+                string[] tokens = indexes.Split(';', ',', '/', ' ');
+                return tokens.Any(x => x.Equals(index.ToString()));
             }
 
             public void Apply(GridLayoutGroup gridLayoutGroup)

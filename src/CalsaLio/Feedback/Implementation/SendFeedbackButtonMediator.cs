@@ -10,7 +10,7 @@ namespace CalsaLio.Feedback.Implementation
     /// </summary>
     public class SendFeedbackButtonMediator : HButtonMediator<SendFeedbackButton>
     {
-        private const string EMAIL_ADRESS = "feedback@studio.example";
+        private const string EMAIL_ADDRESS = "feedback@studio.example";
         private const string SUBJECT = "Feedback to ";
 
         private const string BODY =
@@ -19,14 +19,14 @@ namespace CalsaLio.Feedback.Implementation
         protected override void OnClick()
         {
             // The game name is added to the subject, so feedback can be told apart per game.
-            SendEmail(EMAIL_ADRESS, SUBJECT + GameName.FromBundleID, BODY);
+            SendEmail(EMAIL_ADDRESS, SUBJECT + GameName.FromBundleID, BODY);
         }
 
-        private static void SendEmail(string emailAdress = "", string subject = "", string body = "")
+        private static void SendEmail(string emailAddress = "", string subject = "", string body = "")
         {
             subject = EscapeURL(subject);
             body = EscapeURL(body);
-            var url = $"mailto:{emailAdress}?subject={subject}&body={body}";
+            var url = $"mailto:{emailAddress}?subject={subject}&body={body}";
             Application.OpenURL(url);
         }
 

@@ -24,9 +24,7 @@ namespace CalsaLio.GameplayUI.Currency
 		private void InitializeView()
 		{
 			EconomyConfig config = configService.GetConfig<EconomyConfig>();
-			// The config flag means hide; true takes the Hide branch despite the local name.
-			bool showSoftCurrency = config.shouldHideSoftCurrency;
-			if (showSoftCurrency)
+			if (config.shouldHideSoftCurrency)
 			{
 				View.Hide();
 			}

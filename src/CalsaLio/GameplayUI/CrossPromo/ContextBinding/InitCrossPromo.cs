@@ -18,8 +18,7 @@ namespace CalsaLio.GameplayUI.CrossPromo.ContextBinding
 
 		public override void Execute()
 		{
-			CrossPromoConfig config = configService.GetConfig<CrossPromoConfig>();
-			crossPromoSetup.Setup(config);
+			crossPromoSetup.Setup(configService.GetConfig<CrossPromoConfig>());
 		}
 	}
 }

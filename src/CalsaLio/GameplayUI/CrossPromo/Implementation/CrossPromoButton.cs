@@ -52,9 +52,9 @@ namespace CalsaLio.GameplayUI.CrossPromo.Implementation
 			}
 		}
 
-		public void ChangePromotedGame(Sprite promoGame, string bundleId)
+		public void ChangePromotedGame(Sprite promotedGameIcon, string bundleId)
 		{
-			promotedGameImage.sprite = promoGame;
+			promotedGameImage.sprite = promotedGameIcon;
 			promotedGameName = GameName.BundleIdToGameName(bundleId);
 		}
 

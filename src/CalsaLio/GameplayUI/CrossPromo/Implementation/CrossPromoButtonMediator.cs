@@ -78,14 +78,14 @@ namespace CalsaLio.GameplayUI.CrossPromo.Implementation
 			}
 		}
 
-		private void OnLoaded(CrossPromoGame promoteGame)
+		private void OnLoaded(CrossPromoGame promotedGame)
 		{
 			// Serves both the load event and direct calls, so every gate is checked here.
 			if (!IsViewReady())
 			{
 				return;
 			}
-			View.ChangePromotedGame(promoteGame.IconSprite, promoteGame.BundleId);
+			View.ChangePromotedGame(promotedGame.IconSprite, promotedGame.BundleId);
 			// Resets to the off-screen spot before becoming visible so it never flashes at its
 			// last position.
 			View.SetToOrigin();
@@ -118,8 +118,7 @@ namespace CalsaLio.GameplayUI.CrossPromo.Implementation
 			// Stops the loop before leaving the app; DisableView then hides it and advances to the
 			// next game.
 			View.StopShake();
-			string promotedUrl = crossPromo.GameData.PromotedUrl;
-			Application.OpenURL(promotedUrl);
+			Application.OpenURL(crossPromo.GameData.PromotedUrl);
 			DisableView();
 		}
 	}

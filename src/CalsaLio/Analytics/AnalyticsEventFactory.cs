@@ -18,7 +18,7 @@ namespace CalsaLio.Analytics
     public class AnalyticsEventFactory
     {
         [Inject] IAuthService auth;
-        [Inject] ILifetimeStatistics lifestimeStats;
+        [Inject] ILifetimeStatistics lifetimeStats;
         [Inject] ISessionStatistics sessionStatistics;
         [Inject] IEconomyStatistics economyStats;
         [Inject] IProfileModel profile;
@@ -33,25 +33,25 @@ namespace CalsaLio.Analytics
         public AnalyticsEvent CreateEvent(string eventName)
         {
             
-            // Taps are cast to float, so counts above 16,777,216 are no longer sent exactly.
+            // Taps go out as a float, so counts above 16,777,216 are no longer sent exactly.
             return AnalyticsEvent.Create(eventName)
-                .Parameter("sku", config.GetConfig<CalsaLio.Analytics.AnalyticsConfig>().HBI.Sku)
+                .Parameter("sku", config.GetConfig<AnalyticsConfig>().HBI.Sku)
                 .Parameter("id", auth.UserID)
                 .Parameter("id_type", auth.GetUserIDType())
-                .Parameter("sessions", lifestimeStats.SessionsCount)
+                .Parameter("sessions", lifetimeStats.SessionsCount)
                 .Parameter("avatar_id", profile.Avatar)
                 .Parameter("nickname", profile.Nickname)
                 .Parameter("online", ConnectionMonitor.IsConnected)
                 .Parameter("chips", economy.SoftCurrency)
                 .Parameter("best_score", score.BestScore)
-                .Parameter("taps", (float)lifestimeStats.TapsCount)
-                .Parameter("games", lifestimeStats.GamesPlayed)
+                .Parameter("taps", lifetimeStats.TapsCount)
+                .Parameter("games", lifetimeStats.GamesPlayed)
                 .Parameter("gifts_claimed", economyStats.RetentionBonusesClaimed)
                 .Parameter("chips_added", economyStats.SoftCurrencyBalance.added)
                 .Parameter("chips_spent", economyStats.SoftCurrencyBalance.spent)
                 .Parameter("rewards", adsModel.AreRewardedAdsEnabled)
                 .Parameter("ads_status", adsModel.AreAdsEnabled)
-                .Parameter("level", lifestimeStats.CurrentLevel)
+                .Parameter("level", lifetimeStats.CurrentLevel)
                 .Parameter("stage", sessionStatistics.CurrentStage);
         }
     }

@@ -33,7 +33,7 @@ namespace CalsaLio.Firebase
 
         private static global::Firebase.AppOptions GetFirebaseAppOptions(FirebaseProjectConfig projectConfig)
         {
-            var options = new global::Firebase.AppOptions
+            return new global::Firebase.AppOptions
             {
                 // A missing or malformed databaseURL throws here; the exception is caught and
                 // logged in HFirebaseApp.Create.
@@ -41,8 +41,6 @@ namespace CalsaLio.Firebase
                 ApiKey = projectConfig.apiKey,
                 ProjectId = projectConfig.projectID,
             };
-
-            return options;
         }
     }
 }

@@ -1,5 +1,6 @@
 using CalsaLio.Ads.API.Data;
 using CalsaLio.Ads.API.Signals;
+using CalsaLio.Ads.Implementation.Services;
 using CalsaLio.Strange;
 
 namespace CalsaLio.Ads.Implementation.EditorAds {
@@ -10,10 +11,7 @@ namespace CalsaLio.Ads.Implementation.EditorAds {
         [Inject] private OnAdCompleteSignal onAdComplete;
 
         protected override void OnClick() {
-            // The provider is "editor", the same value as
-            // EditorFullscreenAdsService.EDITOR_PROVIDER_ID.
-            AdResultData resultData = new AdResultData(View.Placement, View.Result, "editor");
-            onAdComplete.Dispatch(resultData);
+            onAdComplete.Dispatch(new AdResultData(View.Placement, View.Result, EditorFullscreenAdsService.EDITOR_PROVIDER_ID));
         }
     }
 }

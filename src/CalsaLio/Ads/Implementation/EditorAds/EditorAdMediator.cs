@@ -1,5 +1,6 @@
 using CalsaLio.Ads.API.Data;
 using CalsaLio.Ads.API.Signals;
+using CalsaLio.Ads.Implementation.Services;
 using CalsaLio.Strange;
 
 namespace CalsaLio.Ads.Implementation.EditorAds {
@@ -19,7 +20,7 @@ namespace CalsaLio.Ads.Implementation.EditorAds {
 
         private void ShowAd(AdShowData data) {
             // Shows from other providers are ignored here.
-            if (data.provider == "editor") {
+            if (data.provider == EditorFullscreenAdsService.EDITOR_PROVIDER_ID) {
                 View.Show(data.placement);
             }
         }

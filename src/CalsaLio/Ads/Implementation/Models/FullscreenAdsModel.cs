@@ -19,8 +19,8 @@ namespace CalsaLio.Ads.Implementation.Models {
 
         private readonly IFullscreenAdsProviderService adsProviderService;
 
-        public FullscreenAdsModel(IFullscreenAdsProviderService adsProviderAdsService) {
-            adsProviderService               =  adsProviderAdsService;
+        public FullscreenAdsModel(IFullscreenAdsProviderService adsProviderService) {
+            this.adsProviderService          =  adsProviderService;
             // Subscribes at construction. Calling ResetCallbacks twice is harmless, because
             // removing an absent handler does nothing.
             adsProviderService.OnAdComplete += AdCompleted;

@@ -41,9 +41,9 @@ namespace CalsaLio.Ads.Implementation.Models {
         private bool ShouldShowAd() {
             // This uses the lifetime count, so only the first ad ever uses the first-ad
             // parameters.
-            bool isFirstAdInSession = lifetimeStatistics.AdsDisplayedCount == 0;
+            bool isFirstAd = lifetimeStatistics.AdsDisplayedCount == 0;
 
-            InterstitialShowParameters terms = isFirstAdInSession
+            InterstitialShowParameters terms = isFirstAd
                 ? Config.FirstAdShowParameters
                 : Config.NextAdsShowParameters;
 
@@ -69,9 +69,7 @@ namespace CalsaLio.Ads.Implementation.Models {
             
             // A stored time from before this session can make this negative if it outlives
             // unscaledTime.
-            float currentSecond = Time.unscaledTime - lastAdSecond;
-            
-            return currentSecond;
+            return Time.unscaledTime - lastAdSecond;
         }
 
         private int GetDeathsFromLastAdViewed() {
@@ -79,9 +77,7 @@ namespace CalsaLio.Ads.Implementation.Models {
                 ? sessionStatistics.AdsDeathsAndLevelsStatistics.LastAdDeathsAndLevelsCount 
                 : sessionStatistics.AdsDeathsAndLevelsStatistics.LastInterstitialCount;
             
-            int currentDeath = sessionStatistics.DeathsAndLevelsCount - lastAdDeath;
-            
-            return currentDeath;
+            return sessionStatistics.DeathsAndLevelsCount - lastAdDeath;
         }
     }
 }

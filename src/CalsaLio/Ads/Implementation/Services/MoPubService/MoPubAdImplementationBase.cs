@@ -131,18 +131,17 @@ namespace CalsaLio.Ads.Implementation.Services.MoPubService
         {
             private readonly Dictionary<string, bool> placementStatuses = new Dictionary<string, bool>();
 
-            public void SetStatus(string placement, bool status)
+            public void SetStatus(string adUnitID, bool status)
             {
-                placementStatuses[placement] = status;
+                placementStatuses[adUnitID] = status;
             }
 
             public bool GetStatus(AdsProviderConfig config, AdPlacement adPlacement)
             {
-                var placement = config.GetAdPlacementData(adPlacement);
-                if (placement == null) return false;
+                var data = config.GetAdPlacementData(adPlacement);
+                if (data == null) return false;
 
-                var adUnitID = placement.ID;
-                return GetStatusByAdUnit(adUnitID);
+                return GetStatusByAdUnit(data.ID);
             }
 
             public bool GetStatusByAdUnit(string adUnitID)

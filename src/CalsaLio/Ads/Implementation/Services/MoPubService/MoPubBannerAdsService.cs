@@ -45,7 +45,7 @@ namespace CalsaLio.Ads.Implementation.Services.MoPubService
             }
         }
 
-        private void OnInitComplete(string errorMsg)
+        private void OnInitComplete(string adUnitID)
         {
             MoPubManager.OnAdLoadedEvent += OnAdLoadedEvent;
             MoPubManager.OnAdFailedEvent += OnAdFailedEvent;
@@ -78,11 +78,9 @@ namespace CalsaLio.Ads.Implementation.Services.MoPubService
 
         private void OnAdLoadedEvent(string adUnitId, float height)
         {
-            var scale = DeviceDisplay.ScaleFactor;
             // Banner height is multiplied by the display scale and offset by the safe-area bottom,
             // e.g. height 50, scale 2, safeArea.y 40 gives 140.
-            var convertedAndScaled = (Screen.safeArea.y  + height * scale);
-            OnBannerShow.Dispatch(convertedAndScaled);
+            OnBannerShow.Dispatch(Screen.safeArea.y + height * DeviceDisplay.ScaleFactor);
             Debug.LogFormat("OnAdLoadedEvent: {0}, {1}", adUnitId, height);
         }
 

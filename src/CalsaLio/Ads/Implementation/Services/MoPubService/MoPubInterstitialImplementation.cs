@@ -83,7 +83,7 @@ namespace CalsaLio.Ads.Implementation.Services.MoPubService
             if (!IsAdReady(placement))
             {
                 var id = GetAdUnitID(config, placement);
-                if (!string.IsNullOrEmpty(id)) RequestAd(GetAdUnitID(config, placement));
+                if (!string.IsNullOrEmpty(id)) RequestAd(id);
                 return false;
             }
 

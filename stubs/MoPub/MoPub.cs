@@ -8,7 +8,7 @@ using UnityEngine;
 
 public static class MoPubManager
 {
-    public static event Action<string> OnSdkInitalizedEvent;
+    public static event Action<string> OnSdkInitializedEvent;
     public static event Action<string, float> OnAdLoadedEvent;
     public static event Action<string, string> OnAdFailedEvent;
     public static event Action<string> OnAdClickedEvent;
@@ -25,7 +25,7 @@ public static class MoPubManager
     public static event Action<string, string, float> OnRewardedVideoReceivedRewardEvent;
     public static event Action<string> OnRewardedVideoClosedEvent;
 
-    internal static void SdkInitialized(string adUnitId) => OnSdkInitalizedEvent?.Invoke(adUnitId);
+    internal static void SdkInitialized(string adUnitId) => OnSdkInitializedEvent?.Invoke(adUnitId);
     internal static void BannerLoaded(string adUnitId, float height) => OnAdLoadedEvent?.Invoke(adUnitId, height);
     internal static void InterstitialLoaded(string adUnitId) => OnInterstitialLoadedEvent?.Invoke(adUnitId);
     internal static void InterstitialShown(string adUnitId) => OnInterstitialShownEvent?.Invoke(adUnitId);

@@ -30,7 +30,7 @@ namespace CalsaLio.Ads.Implementation.Services.MoPubService
             // If the SDK is already up, callbacks attach now; otherwise they wait for the init
             // event.
             if (isInitialised) OnInitComplete(string.Empty);
-            else MoPubManager.OnSdkInitalizedEvent += OnInitComplete;
+            else MoPubManager.OnSdkInitializedEvent += OnInitComplete;
 
             TryLoadBannerPlugins();
         }

@@ -35,7 +35,7 @@ namespace CalsaLio.Ads.Implementation.Services.MoPubService
             // Callbacks attach before placements are initialised, so the first loaded event is not
             // missed.
             if (isInitialised) OnInitComplete(string.Empty);
-            else                           MoPubManager.OnSdkInitalizedEvent += OnInitComplete;
+            else                           MoPubManager.OnSdkInitializedEvent += OnInitComplete;
 
             foreach (var implementation in fullscreenImplementations)
             {

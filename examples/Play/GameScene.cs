@@ -89,11 +89,11 @@ namespace Play
             EnemyPrefab("Prefabs/Shield", Sizes.Ref.EnemySmallRadius, "Shield");
             foreach (var sound in new[] { "Tap", "Toggle", "Untoggle", "Locked" })
                 EngineHost.RegisterResource("Audio/" + sound, Clip(sound.ToLowerInvariant(), 0.2f));
-            foreach (var text in new[] { "UI/Popup", "UI/GalaxyLabel" })
+            foreach (var path in new[] { "UI/Popup", "UI/GalaxyLabel" })
             {
-                var root = Node(text.Substring(3), null, true);
+                var root = Node(path.Substring(3), null, true);
                 root.AddComponent<Text>();
-                EngineHost.MakePrefab(text, root);
+                EngineHost.MakePrefab(path, root);
             }
             WindowPrefabs();
 
@@ -134,8 +134,8 @@ namespace Play
             var options = Node("Options", settings.gameObject, true).AddComponent<SettingsOptionsContentSpawner>();
             Serialized.Set(options, "toggleOptionPrefab", option);
             Serialized.Set(options, "separator", UIPrefab<SettingOptionBase>("Separator"));
-            foreach (var sprite in new[] { "soundSprite", "musicSprite", "adsConsentSprite" })
-                Serialized.Set(options, sprite, Resources.Load<Sprite>("Art/Item"));
+            foreach (var field in new[] { "soundSprite", "musicSprite", "adsConsentSprite" })
+                Serialized.Set(options, field, Resources.Load<Sprite>("Art/Item"));
             var buttons = Node("Buttons", settings.gameObject, true);
             var contact = UIPrefab<ContactButton>("ContactButton");
             Serialized.Set(contact, "url", "https://studio.example/contact");

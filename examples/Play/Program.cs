@@ -12,8 +12,8 @@ namespace Play
         /// <summary>The argument --platform editor|device|desktop picks the ads (editor by default).</summary>
         public static void Main(string[] args)
         {
-            var platform = Array.IndexOf(args, "--platform");
-            GameScene.RunOn(platform >= 0 && platform + 1 < args.Length ? args[platform + 1] : "editor");
+            var platformIndex = Array.IndexOf(args, "--platform");
+            GameScene.RunOn(platformIndex >= 0 && platformIndex + 1 < args.Length ? args[platformIndex + 1] : "editor");
             GameScene.Load();
             EngineHost.RunFrame();
             Console.WriteLine("Commands: tap, wait <seconds>, state, click <View> [n], focus on|off, quit");

@@ -97,7 +97,7 @@ namespace Game.Tests
             Assert.True(Vector3.Distance(promo.transform.position, GameObject.Find("PromoDestination").transform.position) < 1f);
             Click("CrossPromoButton");
             Assert.Contains("OpenURL: https://app.appsflyer.com/com.example.orbits?pid=Dorrania_Game", logs);
-            var crossPromo = CalsaLio.Strange.HContext.GetContext<GameplayUIContext>().injectionBinder.GetInstance<ICrossPromo>();
+            var crossPromo = HContext.GetContext<GameplayUIContext>().injectionBinder.GetInstance<ICrossPromo>();
             Assert.Equal("com.example.comets", crossPromo.GameData.BundleId);
 
             // Turned off, the promo drops its game; turned on again, it starts at the first game

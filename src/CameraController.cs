@@ -39,7 +39,7 @@ public class CameraController : GameBehaviour {
     [SerializeField] private float _cameraScrollingMultiplier = 1f;
     [SerializeField] private float _bgColorChangeSpeed = 1f;
 
-    private readonly Queue<Transform> _starsParalax = new Queue<Transform>();
+    private readonly Queue<Transform> _starsParallax = new Queue<Transform>();
 
     protected override void Awake() {
         base.Awake();
@@ -56,7 +56,7 @@ public class CameraController : GameBehaviour {
         _starsSize = _starsOriginal.shape.scale.y * _starsOriginal.transform.lossyScale.y;
         // Three star fields stacked one field height apart so one can be recycled above while the
         // other two cover the view.
-        _starsParalax.Enqueue(_starsOriginal.transform);
+        _starsParallax.Enqueue(_starsOriginal.transform);
         CreateStarsCopy(Vector3.up * _starsSize);
         CreateStarsCopy(Vector3.up * 2 * _starsSize);
     }
@@ -64,7 +64,7 @@ public class CameraController : GameBehaviour {
     private Transform CreateStarsCopy(Vector3 offset) {
         var pos = _starsOriginal.transform.position + offset;
         var stars = Instantiate(_starsOriginal, pos,  Quaternion.identity, _starsContainer).transform;
-        _starsParalax.Enqueue(stars);
+        _starsParallax.Enqueue(stars);
         return stars;
     }
 
@@ -116,7 +116,7 @@ public class CameraController : GameBehaviour {
         }
         // When the lowest star field falls 1.5 field heights below the camera it is moved to the
         // top of the stack.
-        if (_starsParalax.Peek().position.y - transform.position.y < -_starsSize * 1.5f) {
+        if (_starsParallax.Peek().position.y - transform.position.y < -_starsSize * 1.5f) {
             SwapStars();
         }
     }
@@ -134,10 +134,10 @@ public class CameraController : GameBehaviour {
     }
 
     private void SwapStars() {
-        var star = _starsParalax.Dequeue();
+        var star = _starsParallax.Dequeue();
         // Moving up by three heights places it just above the other two copies.
         star.localPosition += Vector3.up * _starsSize * 3;
-        _starsParalax.Enqueue(star);
+        _starsParallax.Enqueue(star);
     }
 
     private Color TargetColorBg => GetGalaxyLook().SkyColor;

@@ -15,7 +15,7 @@ public class ComboUI : GameBehaviour
     private int _lastComboCount;
     private MaskableGraphic[] _graphics;
 
-    private Transform CatchedTransform { get; set; }
+    private Transform CachedTransform { get; set; }
     
     /// <summary>
     /// The counter is hidden at a combo of 1 and while paused; graphics cross-fade toward this
@@ -31,7 +31,7 @@ public class ComboUI : GameBehaviour
     {
         base.Awake();
 
-        CatchedTransform = transform;
+        CachedTransform = transform;
         _graphics = GetComponentsInChildren<MaskableGraphic>();
         _text = GetComponentInChildren<Text>();
     }

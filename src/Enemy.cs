@@ -31,16 +31,16 @@ public class Enemy : MonoBehaviour {
     }
 
     public Vector2 Position {
-        get => CatchedTransform.position;
+        get => CachedTransform.position;
         set {
             // Keeps the previous position so escaping after death can continue in the last
             // direction of travel.
-            _lastPosition = CatchedTransform.position;
-            CatchedTransform.position = value;
+            _lastPosition = CachedTransform.position;
+            CachedTransform.position = value;
         }
     }
 
-    public Transform CatchedTransform { get; private set; } // cache
+    public Transform CachedTransform { get; private set; } // cache
 
     public void PlanetReached() {
         if (_diesOnPlanetReached) {
@@ -94,7 +94,7 @@ public class Enemy : MonoBehaviour {
     }
 
     private void Awake() {
-        CatchedTransform = transform;
+        CachedTransform = transform;
         _collider = GetComponent<Collider2D>();
     }
 
@@ -114,11 +114,11 @@ public class Enemy : MonoBehaviour {
         }
         
         var waiting = new WaitForEndOfFrame();
-        var scale = CatchedTransform.localScale;
+        var scale = CachedTransform.localScale;
         var time = 0f;
         while (time < _destroyScaleDownDuration) {
             time += Time.deltaTime;
-            CatchedTransform.localScale = Vector3.Lerp(scale, Vector3.zero, time / _destroyScaleDownDuration);
+            CachedTransform.localScale = Vector3.Lerp(scale, Vector3.zero, time / _destroyScaleDownDuration);
             yield return waiting;
         }
     }

@@ -101,7 +101,7 @@ public class MapController : MonoBehaviour
 		while (currentPlayerSlots.Count > 0)
 		{
 			var currentPlayerSlot = currentPlayerSlots.Pop();
-			currentPlayerSlot.CatchedTransform.SetParent(_unreachedSlotsParent);
+			currentPlayerSlot.CachedTransform.SetParent(_unreachedSlotsParent);
 			currentPlayerSlot.RespawnAll();
 			_unreachedSlots.Enqueue(currentPlayerSlot);
 		}

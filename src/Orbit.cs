@@ -41,13 +41,13 @@ public class Orbit : MonoBehaviour
 		CreateEnemies();
 	}
 	
-	private Transform CatchedTransform { get; set; }
-	private Vector2 CatchedPosition { get; set; }
-	private Quaternion CatchedRotation { get; set; }
+	private Transform CachedTransform { get; set; }
+	private Vector2 CachedPosition { get; set; }
+	private Quaternion CachedRotation { get; set; }
 	
 	private void Awake()
 	{
-		CatchedTransform = transform;
+		CachedTransform = transform;
 	}
 
 	/// <summary>
@@ -65,8 +65,8 @@ public class Orbit : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
-		CatchedPosition = CatchedTransform.position;
-		CatchedRotation = CatchedTransform.rotation;
+		CachedPosition = CachedTransform.position;
+		CachedRotation = CachedTransform.rotation;
 		
 		CreateEnemies();
 	}
@@ -90,7 +90,7 @@ public class Orbit : MonoBehaviour
 		enemy.PathPercent += speedMultiplier * Time.deltaTime;
 		
 		var positionOffset = OrbitPath.GetPositionOffset(enemy.PathPercent);
-		enemy.Position = CatchedPosition + positionOffset;
+		enemy.Position = CachedPosition + positionOffset;
 	}
 
 	private void CreateEnemies()
@@ -101,8 +101,8 @@ public class Orbit : MonoBehaviour
 
 	private Enemy CreateEnemy()
 	{
-		var enemy = Instantiate(OrbitPath._enemyPrefab, CatchedPosition, CatchedRotation);
-		enemy.CatchedTransform.SetParent(CatchedTransform);
+		var enemy = Instantiate(OrbitPath._enemyPrefab, CachedPosition, CachedRotation);
+		enemy.CachedTransform.SetParent(CachedTransform);
 		enemy.PathPercent = _pathPercentOffset;
 		enemy.EnemyKilled += OnEnemyKilled;
 		

@@ -28,7 +28,7 @@ public class Player : GameBehaviour
 
     public static Player Ref { get; private set; }
 
-    public Transform CatchedTransform { get; set; }
+    public Transform CachedTransform { get; set; }
     public int ScoreMultiplier => ComboCount;
     public Slot CurrentSlot { get { return MapController.CurrentSlot; } }
     public Slot NextSlot { get { return MapController.NextSlot; } }
@@ -68,7 +68,7 @@ public class Player : GameBehaviour
             if (_shieldCount > 0 && value <= 0)
             {
                 SetShieldParticleActive(false);
-                Effects.Ref.PlayParticleEffect(_shieldBreakEffect, CatchedTransform.position);
+                Effects.Ref.PlayParticleEffect(_shieldBreakEffect, CachedTransform.position);
             }
             if (_shieldCount <= 0 && value > 0)
             {
@@ -93,7 +93,7 @@ public class Player : GameBehaviour
             value = Mathf.Clamp(value, 1, ComboConfig.Ref.MaxCombo);
             if (_comboCount < value)
             {
-                Popups.ShowPopup("x" + value, CatchedTransform.position, Popups.PopupType.Combo);
+                Popups.ShowPopup("x" + value, CachedTransform.position, Popups.PopupType.Combo);
             }
 
             _comboCount = value;
@@ -107,7 +107,7 @@ public class Player : GameBehaviour
         Ref = this;
         base.Awake();
 
-        CatchedTransform = transform;
+        CachedTransform = transform;
         _rigidbody = GetComponent<Rigidbody2D>();
 
         _rotateParticlesFacingTarget = GetComponentInChildren<RotateParticlesFacingTarget>();
@@ -145,7 +145,7 @@ public class Player : GameBehaviour
 
     private void RepositionAtCurrentPlanet()
     {
-        CatchedTransform.position = CurrentSlot.transform.position;
+        CachedTransform.position = CurrentSlot.transform.position;
     }
 
     private void OnStart()
@@ -165,7 +165,7 @@ public class Player : GameBehaviour
     {
         RepositionAtCurrentPlanet();
         gameObject.SetActive(true);
-        Effects.Ref.PlayParticleEffect(_rebornEffect, CatchedTransform.position);
+        Effects.Ref.PlayParticleEffect(_rebornEffect, CachedTransform.position);
         AudioManager.Ref.PlaySound(AudioManager.Sound.Rebirth);
 
         ShieldCount = 1;
@@ -289,7 +289,7 @@ public class Player : GameBehaviour
             _comboDecayTimer = 0;
         }
 
-        _rotateParticlesFacingTarget.Target = NextSlot.CatchedTransform;
+        _rotateParticlesFacingTarget.Target = NextSlot.CachedTransform;
         // Target percent example with MaxCombo 5, combo 3 and half the decay elapsed: (3 - 0.5 -
         // 1) / 4 = 0.375. MoveTowards eases toward it at _comboColorSpeed per second.
         _colorChanger.Percent = Mathf.MoveTowards(_colorChanger.Percent, (_comboCount - ComboDecayPercent - 1) / (ComboConfig.Ref.MaxCombo - 1), _comboColorSpeed * Time.deltaTime);
@@ -319,7 +319,7 @@ public class Player : GameBehaviour
         {
             // Lerp gives the fast approach and MoveTowards adds a constant minimum step, so the
             // player still reaches the goal instead of only closing in asymptotically.
-            var nextPosition = Vector3.Lerp(CatchedTransform.position, _goal.Position, _jumpLerpFactor * Time.deltaTime);
+            var nextPosition = Vector3.Lerp(CachedTransform.position, _goal.Position, _jumpLerpFactor * Time.deltaTime);
             nextPosition = Vector3.MoveTowards(nextPosition, _goal.Position, _jumpMoveSpeed * Time.deltaTime);
             _rigidbody.position = nextPosition;
         }
@@ -354,7 +354,7 @@ public class Player : GameBehaviour
             {
                 // Pushes the enemy 0.1 units away from the player so the same contact is less
                 // likely to register again.
-                enemy.Position += (enemy.Position - (Vector2)CatchedTransform.position).normalized * 0.1f;
+                enemy.Position += (enemy.Position - (Vector2)CachedTransform.position).normalized * 0.1f;
                 enemy.CollideWithPlayer();
 
                 if (WillDieOnCollision)
@@ -408,7 +408,7 @@ public class Player : GameBehaviour
     {
         StopComboLoopSound();
         
-        Effects.Ref.PlayParticleEffect(_deathEffect, CatchedTransform.position);
+        Effects.Ref.PlayParticleEffect(_deathEffect, CachedTransform.position);
         // Clearing the goal before deactivating means FixedUpdate falls back to CurrentSlot after
         // a continue.
         _goal = null;

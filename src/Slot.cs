@@ -51,8 +51,8 @@ public class Slot : MonoBehaviour
         _particles.Stop();
     }
 
-    public Transform CatchedTransform { get; private set; }
-    public Vector3 Position { get { return CatchedTransform.position; } private set { CatchedTransform.position = value; } }
+    public Transform CachedTransform { get; private set; }
+    public Vector3 Position { get { return CachedTransform.position; } private set { CachedTransform.position = value; } }
 
     private Orbit _lastOrbit;
     /// <summary>
@@ -65,7 +65,7 @@ public class Slot : MonoBehaviour
     {
         var newObject = new GameObject(orbitPath.name).AddComponent<Orbit>();
         newObject.transform.position = Position;
-        newObject.transform.SetParent(CatchedTransform);
+        newObject.transform.SetParent(CachedTransform);
         newObject.OrbitPath = orbitPath;
         // Enemy speed on each orbit scales with this slot's galaxy, so GalaxyIndex must be set
         // before orbits are created.
@@ -78,7 +78,7 @@ public class Slot : MonoBehaviour
 
     private void Awake()
     {
-        CatchedTransform = transform;
+        CachedTransform = transform;
         _particles = GetComponentInChildren<ParticleSystem>();
     }
 

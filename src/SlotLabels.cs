@@ -16,7 +16,7 @@ public class SlotLabels : MonoBehaviour
     {
         var side = nextPlanetSign ? -1 : 1;
         var position = slot.Position + Vector3.right * (side * _ref._sideOffset);
-        var label = Instantiate(_ref._labelPrefab, position, Quaternion.identity, slot.CatchedTransform);
+        var label = Instantiate(_ref._labelPrefab, position, Quaternion.identity, slot.CachedTransform);
         label.text = string.Format(_ref._format, slot.GalaxyNumber);
     }
 
